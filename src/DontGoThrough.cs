@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DontGoThrough : MonoBehaviour
+{
+	/// <summary>
+	/// The handler is empty, so entering this trigger changes no state.
+	/// </summary>
+	private void OnTriggerEnter(Collider other)
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class EnemyRand1 : MonoBehaviour
+{
+	public GameObject[] enemyArray;
+
+	private int eRand;
+
+	private void OnEnable()
+	{
+		// Integer Range gives 0 to 3, so enemyArray needs at least four entries.
+		eRand = Random.Range(0, 4);
+		enemyArray[eRand].SetActive(value: true);
+	}
+}
