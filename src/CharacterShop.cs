@@ -27,11 +27,11 @@ public class CharacterShop : MonoBehaviour
 	{
 		//encrptkey
 		CryptograpicEncryption.keys = new string[5];
-		CryptograpicEncryption.keys[0] = "YOURKEY0";
-		CryptograpicEncryption.keys[1] = "YOURKEY1";
-		CryptograpicEncryption.keys[2] = "YOURKEY2";
-		CryptograpicEncryption.keys[3] = "YOURKEY3";
-		CryptograpicEncryption.keys[4] = "YOURKEY4";
+		CryptograpicEncryption.keys[0] = "KEY_PLACEHOLDER_1";
+		CryptograpicEncryption.keys[1] = "KEY_PLACEHOLDER_2";
+		CryptograpicEncryption.keys[2] = "KEY_PLACEHOLDER_3";
+		CryptograpicEncryption.keys[3] = "KEY_PLACEHOLDER_4";
+		CryptograpicEncryption.keys[4] = "KEY_PLACEHOLDER_5";
 		
 		totalGems = 0;
 		InitializePowerCoinGems ();

@@ -221,7 +221,7 @@ public class Gameplay : MonoBehaviour
 		}
 		if ((SwipeManager.IsSwipingRight() || SwipeManager.IsSwipingDownRight() || SwipeManager.IsSwipingUpRight() || Input.GetKeyDown(KeyCode.RightArrow)) && !isJump)
 		{
-			if (CryptograpicEncryption.GetInt("isMSet1") == 5 && CryptograpicEncryption.GetInt("Dodge25") <= 25 && !CryptograpicEncryption.HasKey("isS5M3"))
+			if (CryptograpicEncryption.GetInt("isMSet1") == 5 && CryptograpicEncryption.GetInt("Dodge25") <= 200 && !CryptograpicEncryption.HasKey("isS5M3"))
 			{
 				dodgeCount = 1;
 				AllDodge = CryptograpicEncryption.GetInt("Dodge25") + dodgeCount;

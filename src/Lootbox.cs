@@ -21,11 +21,11 @@ public class Lootbox : MonoBehaviour {
         // Keys are set here before any GetInt/SetInt in this class; the reward and claim calls
         // depend on this running first.
         CryptograpicEncryption.keys = new string[5];
-        CryptograpicEncryption.keys[0] = "KEY_PLACEHOLDER_0";
-        CryptograpicEncryption.keys[1] = "KEY_PLACEHOLDER_1";
-        CryptograpicEncryption.keys[2] = "KEY_PLACEHOLDER_2";
-        CryptograpicEncryption.keys[3] = "KEY_PLACEHOLDER_3";
-        CryptograpicEncryption.keys[4] = "KEY_PLACEHOLDER_4";
+        CryptograpicEncryption.keys[0] = "KEY_PLACEHOLDER_1";
+        CryptograpicEncryption.keys[1] = "KEY_PLACEHOLDER_2";
+        CryptograpicEncryption.keys[2] = "KEY_PLACEHOLDER_3";
+        CryptograpicEncryption.keys[3] = "KEY_PLACEHOLDER_4";
+        CryptograpicEncryption.keys[4] = "KEY_PLACEHOLDER_5";
         // Claim buttons only exist in the scene at build index 1, so the refresh is limited to
         // that scene.
         if (SceneManager.GetActiveScene().buildIndex == 1)

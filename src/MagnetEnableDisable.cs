@@ -8,7 +8,7 @@ public class MagnetEnableDisable : MonoBehaviour
 {
     private void Update()
     {
-        if (CollectableItems.isMagnetizedCoin == true || CollectableItems.is2xMode == true || CollectableItems.isRajiniMode == true || CollectableItems.isVehicleMode == true)
+        if (MagnetizedCoin.isMagnetizedCoin == true || CollectableItems.is2xMode == true || CollectableItems.isRajiniMode == true || CollectableItems.isVehicleMode == true)
         {
             this.gameObject.SetActive(false);
         }

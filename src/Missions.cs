@@ -13,7 +13,7 @@ public class Missions : MonoBehaviour
     {
         // These keys must be assigned before any other CryptograpicEncryption call, so this stays
         // ahead of AssignedMission and of the first Update.
-        CryptograpicEncryption.keys = new string[5] { "KEY_PH_1", "KEY_PH_2", "KEY_PH_3", "KEY_PH_4", "KEY_PH_5" };
+        CryptograpicEncryption.keys = new string[5] { "KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4", "KEY_PLACEHOLDER_5" };
 
         AssignedMission();
     }

@@ -30,11 +30,11 @@ public class ObstacleDetection : MonoBehaviour
     {
         // The keys must be set before any CryptograpicEncryption read below.
         CryptograpicEncryption.keys = new string[5];
-        CryptograpicEncryption.keys[0] = "<KEY_01>";
-        CryptograpicEncryption.keys[1] = "<KEY_02>";
-        CryptograpicEncryption.keys[2] = "<KEY_03>";
-        CryptograpicEncryption.keys[3] = "<KEY_04>";
-        CryptograpicEncryption.keys[4] = "<KEY_05>";
+        CryptograpicEncryption.keys[0] = "KEY_PLACEHOLDER_1";
+        CryptograpicEncryption.keys[1] = "KEY_PLACEHOLDER_2";
+        CryptograpicEncryption.keys[2] = "KEY_PLACEHOLDER_3";
+        CryptograpicEncryption.keys[3] = "KEY_PLACEHOLDER_4";
+        CryptograpicEncryption.keys[4] = "KEY_PLACEHOLDER_5";
 
         // A missing stored total counts as zero.
         if (CryptograpicEncryption.HasKey("totalCoinScore"))

@@ -9,7 +9,7 @@ public class PowerUpsEnableDisable : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (CollectableItems.isMagnetizedCoin ||
+        if (MagnetizedCoin.isMagnetizedCoin ||
             CollectableItems.is2xMode ||
             CollectableItems.isRajiniMode ||
             CollectableItems.isVehicleMode)

@@ -7,7 +7,7 @@ public class RandomCoins : MonoBehaviour
     private void OnEnable()
     {
         // While the magnet is on, both the position and the coins are left as they are.
-        if (CollectableItems.isMagnetizedCoin == false)
+        if (MagnetizedCoin.isMagnetizedCoin == false)
         {
             rand = Random.Range(0, positionArray.Length);
             gameObject.transform.localPosition = positionArray[rand];

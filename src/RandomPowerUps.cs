@@ -30,7 +30,7 @@ public class RandomPowerUps : MonoBehaviour
 	void Update()
 	{
 		// Checked every frame, so the pickup hides whenever any bonus mode turns on.
-		if (CollectableItems.isMagnetizedCoin || CollectableItems.is2xMode || CollectableItems.isRajiniMode || CollectableItems.isVehicleMode)
+		if (MagnetizedCoin.isMagnetizedCoin || CollectableItems.is2xMode || CollectableItems.isRajiniMode || CollectableItems.isVehicleMode)
 			gameObject.SetActive (false);
 	}
 }

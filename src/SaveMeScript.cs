@@ -59,7 +59,7 @@ public class SaveMeScript : MonoBehaviour {  //SaveMeScript
 
 
 		// The key list must be set before any CryptograpicEncryption read or write in this script.
-		CryptograpicEncryption.keys = new string []{"PLACEHOLDER_KEY_1", "PLACEHOLDER_KEY_2", "PLACEHOLDER_KEY_3", "PLACEHOLDER_KEY_4", "PLACEHOLDER_KEY_5"};
+		CryptograpicEncryption.keys = new string []{"KEY_PLACEHOLDER_1", "KEY_PLACEHOLDER_2", "KEY_PLACEHOLDER_3", "KEY_PLACEHOLDER_4", "KEY_PLACEHOLDER_5"};
 	}
 
 	bool isCancelGO = true;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of PlayerControllerScript's track direction field, which nothing reads.
+/// </summary>
+public class TrackDir
+{
+}

@@ -1,0 +1,4 @@
+public class TrackGenerator
+{
+	public static bool isTrack = false;
+}
