@@ -71,6 +71,6 @@ public class EnvironmentGenerator : MonoBehaviour
 		// Reparented objects are appended last, so after pooling the last child is the newest
 		// clone.
 		source = base.transform.GetChild(base.transform.childCount - 1).gameObject;
-		finalgameobj = source.transform.GetChild(base.transform.childCount - 1).gameObject;
+		finalgameobj = source.transform.GetChild(source.transform.childCount - 1).gameObject;
 	}
 }

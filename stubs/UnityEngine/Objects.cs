@@ -64,7 +64,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (var need in req.types)
-                    if (need != null && GetComponent(need) == null) AddComponent(need);
+                    if (need != null && !typeof(Transform).IsAssignableFrom(need) && GetComponent(need) == null) AddComponent(need);
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
