@@ -8,7 +8,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Starts the game at scene 0 on the engine stand-in and reads one player action a line:
 /// a key name (UpArrow, DownArrow, LeftArrow, RightArrow, Escape), swipe up|down|left|right,
-/// click Class.Method [argument], hit NAME, leave NAME, wait N. Prints the scene loaded, texts
+/// click Class.Method [argument], hit NAME, leave NAME (the player's activator volume and its
+/// collider entering or leaving that object), wait N. Prints the scene loaded, texts
 /// that changed and the log.
 /// </summary>
 public static class Program
@@ -60,9 +61,13 @@ public static class Program
                 return;
             case "hit":
             case "leave":
-                var player = GameObject.Find("Modi").GetComponent<Collider>();
+                // The activator volume ahead of the player meets the object first, then the player.
                 var other = GameObject.Find(words[1])?.GetComponent<Collider>() ?? throw new ArgumentException("no " + words[1] + " here");
-                if (words[0] == "hit") Engine.TriggerEnter(player, other); else Engine.TriggerExit(player, other);
+                foreach (var name in new[] { "Activator", "Modi" })
+                {
+                    var player = GameObject.Find(name).GetComponent<Collider>();
+                    if (words[0] == "hit") Engine.TriggerEnter(player, other); else Engine.TriggerExit(player, other);
+                }
                 Engine.Frame();
                 return;
             default:

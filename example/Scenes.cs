@@ -325,9 +325,6 @@ public static class Scenes
         var magnet = modi.AddComponent<MagnetizedCoin>();
         magnet.meter = magnetMeter.gameObject;
         magnetMeter.gameObject.SetActive(false);
-        modi.AddComponent<ObstaclesManager>().treefall = Sound("TreeFall", mt);
-        modi.AddComponent<BaseShooterManager>().Shoot = Sound("Shoot", mt);
-        modi.AddComponent<DeactivateCoins>();
         selected.ModiBody = Add<SkinnedMeshRenderer>("ModiBody", mt).gameObject;
         selected.ModiSpecs = Add<MeshRenderer>("ModiSpecs", mt).gameObject;
         selected.ModiIcon = Add<MeshRenderer>("ModiIcon", mt).gameObject;
@@ -339,6 +336,10 @@ public static class Scenes
         var board = Obj("TrainBoard", mt);
         Obj("BoardBase", board.transform);
         Obj("Board", Obj("BoardTop", board.transform).transform);
+        var activator = Trigger("Activator", mt, position: new Vector3(0, 0, 2));
+        activator.AddComponent<ObstaclesManager>().treefall = Sound("TreeFall", activator.transform);
+        activator.AddComponent<BaseShooterManager>().Shoot = Sound("Shoot", activator.transform);
+        activator.AddComponent<DeactivateCoins>();
         var ray = Add<Raycaster>("Raycaster", mt);
         ray.statobj = Obj("StaticTrack", null, tag: "Static");
         ray.transform.localPosition = new Vector3(0, 5, 0);
@@ -382,9 +383,9 @@ public static class Scenes
         Obj("Splash", water.transform).AddComponent<ParticleSystem>();
         Sound("WaterSound", water.transform);
         Sound("TrainHorn", Trigger("TrainSwitchX", track, "TrainSwitchX", new Vector3(0, 0, 90)).transform);
-        Trigger("onTrainCol", track);
-        Trigger("offTrainCol", track);
-        Trigger("PathCutCollider", track, "TrainPathCutCollider");
+        Trigger("onTrainCol", track, position: new Vector3(0, 0, 92));
+        Trigger("offTrainCol", track, position: new Vector3(0, 0, 98));
+        Trigger("PathCutCollider", track, "TrainPathCutCollider", position: new Vector3(0, 0, 85));
         Obj("Train", track).AddComponent<PathCut>();
         var coins = Obj("Coins", track, tag: "coins");
         coins.AddComponent<RandomCoins>().positionArray = new[] { new Vector3(-2, 0, 20), new Vector3(0, 0, 20), new Vector3(2, 0, 20) };
@@ -407,8 +408,8 @@ public static class Scenes
         shooter.AddComponent<Animator>().enabled = false;
         Obj("Blast1", shooter.transform, false).AddComponent<ParticleSystem>();
         Obj("Blast2", shooter.transform, false).AddComponent<ParticleSystem>();
-        Trigger("Village_Obstacle_Hay", track, "Hay").AddComponent<Animator>();
-        Trigger("DontGoThrough", track).AddComponent<DontGoThrough>();
+        Trigger("Village_Obstacle_Hay", track, "Hay", new Vector3(0, 0, 50)).AddComponent<Animator>();
+        Trigger("DontGoThrough", track, position: new Vector3(0, 0, 45)).AddComponent<DontGoThrough>();
         Obj("TrainTrigger", track).AddComponent<HideTrainTrigger>();
         Obj("SiFiOnly", track).AddComponent<HideGameObject>();
         Obj("VillageOnly", track).AddComponent<HideGameObject1>();
@@ -432,6 +433,7 @@ public static class Scenes
     static void Dressing(Transform track)
     {
         var piece = Obj("TrackDressing", track);
+        piece.transform.localPosition = new Vector3(0, 0, 200);
         var t = piece.transform;
         GameObject Group(string name, int children, Type script)
         {

@@ -55,3 +55,17 @@ public abstract class GameTest : IDisposable
 
     protected static string TextOf(string name) => Get<UnityEngine.UI.Text>(name).text;
 }
+
+/// <summary>Starts a run as the player does: the run scene, then the start button.</summary>
+public abstract class RunTest : GameTest
+{
+    protected static Animator Modi => Get<Animator>("Modi");
+    protected static Vector3 Position => GameObject.Find("Modi").transform.position;
+
+    protected static void StartRun(int scene = 3)
+    {
+        Load(scene);
+        Act("click GameplayUIManager.StartGame");
+        Engine.Frames(10);
+    }
+}
