@@ -379,7 +379,6 @@ public static class Scenes
         ganesha.AddComponent<ObstacleDetection>();
         Trigger("GaneshSlide", ganesha.transform).AddComponent<GaneshSlideDetection>();
         var water = Trigger("Water", track, "Water", new Vector3(0, 0, 80));
-        water.AddComponent<ParticleSystem>();
         Obj("Splash", water.transform).AddComponent<ParticleSystem>();
         Sound("WaterSound", water.transform);
         Sound("TrainHorn", Trigger("TrainSwitchX", track, "TrainSwitchX", new Vector3(0, 0, 90)).transform);
