@@ -20,7 +20,12 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Application.persistentDataPath = folder;
+        ObjectPoolManager.Instance.objectsPool.Clear();
+        // Statics that only a run scene resets start as a new process has them.
         MainMenu.isSound = MainMenu.isMusic = MainMenu.isCoinSound = true;
+        ObstacleDetection.isGameOver = false;
+        CoinDetection.currentScore = 0;
+        CoinDetection.currentCoinsScore = CoinDetection.currentGemScore = 0;
         Scenes.Register();
         Console.SetOut(log);
     }

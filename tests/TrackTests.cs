@@ -1,0 +1,233 @@
+using System.Linq;
+using DragonBones;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>J25 obstacles in motion, J26 track pieces and pools, J27 dressing, J28 look, J29 armature display.</summary>
+public class TrackTests : RunTest
+{
+    static Collider Activator => Get<Collider>("Activator");
+
+    [Fact]
+    public void HayStartsMovingWhileTheActivatorOverlapsIt()
+    {
+        StartRun();
+        var hay = GameObject.Find("Village_Obstacle_Hay");
+        float z = hay.transform.position.z;
+        Act("hit Village_Obstacle_Hay");
+        Assert.Equal("Village_Obstacle_Hay_Animations", hay.GetComponent<Animator>().currentState);
+        Engine.Frames(30);
+        Assert.InRange(hay.transform.position.z - z, 2f, 5.1f);
+        Act("leave Village_Obstacle_Hay");
+        Assert.Equal("Village_Obstacle_Hay_Idle_Animations", hay.GetComponent<Animator>().currentState);
+        z = hay.transform.position.z;
+        Engine.Frames(30);
+        Assert.Equal(z, hay.transform.position.z);
+
+        Act("hit TrainSwitchX");
+        Assert.True(Get<AudioSource>("TrainHorn").isPlaying);
+    }
+
+    [Fact]
+    public void BaseShooterFiresWhileTheActivatorPasses()
+    {
+        StartRun(2);
+        var shooter = GameObject.Find("SciFi_Obstacle_BaseShooter");
+        Engine.TriggerEnter(Activator, shooter.GetComponent<Collider>());
+        Assert.Equal("BaseShooterShoot1", shooter.GetComponent<Animator>().currentState);
+        var blast = Get<ParticleSystem>("Blast1");
+        Assert.True(blast.isPlaying && Get<ParticleSystem>("Blast2").isPlaying);
+        Assert.True(Get<AudioSource>("Shoot").isPlaying);
+        Engine.TriggerExit(Activator, shooter.GetComponent<Collider>());
+        Assert.Equal("BaseShooterIdle", shooter.GetComponent<Animator>().currentState);
+        Assert.False(blast.isPlaying);
+        Assert.False(Get<AudioSource>("Shoot").isPlaying);
+    }
+
+    [Fact]
+    public void SlidingUnderGaneshaSwitchesItsColliderOff()
+    {
+        StartRun();
+        var ganesha = Get<Collider>("Obstacles_Village_Ganesha");
+        Act("hit GaneshSlide");
+        Assert.True(ganesha.enabled);
+        Act("DownArrow");
+        Engine.Frames(3);
+        Assert.False(ganesha.enabled);
+        Act("leave GaneshSlide");
+        Assert.True(ganesha.enabled);
+        Assert.False(Animationevent.isSliding);
+    }
+
+    [Fact]
+    public void PassedObstaclesAndCoveredCoinsAreHidden()
+    {
+        StartRun();
+        var coin = Get<Collider>("Coin3");
+        Engine.TriggerEnter(Activator, coin);
+        Engine.Frames(2);
+        Assert.Null(GameObject.Find("Coin3"));
+        Engine.TriggerExit(Activator, Get<Collider>("SciFi_Obstacle_BaseShooter"));
+        Assert.Null(GameObject.Find("SciFi_Obstacle_BaseShooter"));
+    }
+
+    [Fact]
+    public void PathCutSwitchesTheCutColliders()
+    {
+        StartRun();
+        Act("click PathCut.PathCutDisable");
+        Assert.False(Get<BoxCollider>("PathCutCollider").enabled);
+        Act("click PathCut.PathCutEnable");
+        Assert.True(Get<BoxCollider>("PathCutCollider").enabled);
+    }
+
+    [Fact]
+    public void SceneOnlyObjectsHideThemselves()
+    {
+        StartRun(2);
+        Assert.NotNull(GameObject.Find("SiFiOnly"));
+        Assert.Null(GameObject.Find("VillageOnly"));
+        Assert.NotNull(GameObject.Find("TrainTrigger"));
+        Act("hit Obstacles_Barrier_Avoid");
+        Assert.Null(GameObject.Find("TrainTrigger"));
+        StartRun(3);
+        Assert.Null(GameObject.Find("SiFiOnly"));
+        Assert.NotNull(GameObject.Find("VillageOnly"));
+    }
+
+    [Fact]
+    public void TrackMovesAndReturnsToItsPoolPastTheEnd()
+    {
+        Load(3);
+        var pools = ObjectPoolManager.Instance.objectsPool;
+        Assert.Equal(10, pools.Count);
+        var spawned = ObjectPoolManager.Instance.Spawn(PoolType.VillageTile4, new Vector3(0, 0, 300));
+        Assert.Equal("VillageTile4(Clone)", spawned.name);
+        Assert.True(spawned.activeSelf);
+        var tile = GameObject.Find("TrackTile").transform;
+        Engine.Frames(10);
+        Assert.Equal(0f, tile.position.z);
+        Act("click GameplayUIManager.StartGame");
+        Engine.Frames(9);
+        Assert.Equal(-2f, tile.position.z, 3);
+        CollectableItems.isVehicleMode = true;
+        Engine.Frame();
+        Assert.Equal(-2.8f, tile.position.z, 3);
+        tile.position = new Vector3(0, 0, -599.9f);
+        Engine.Frame();
+        Assert.Null(GameObject.Find("TrackTile"));
+    }
+
+    [Fact]
+    public void EnvironmentGeneratorPoolsItsPiecesAndTheRaycasterFindsTheGround()
+    {
+        Load(3);
+        var generator = GameObject.Find("EnvironmentGenerator");
+        Assert.Equal(2, generator.transform.childCount);
+        Assert.Equal(2, generator.GetComponent<EnvironmentGenerator>().CurrentPrefabs.Count);
+        Assert.Equal("Piece", EnvironmentGenerator.finalgameobj.name);
+        Assert.Same(generator.transform.GetChild(1), EnvironmentGenerator.finalgameobj.transform.parent);
+        Engine.Frame();
+        Assert.Equal("TrackTile", Get<Raycaster>("Raycaster").currentobj.name);
+    }
+
+    [Fact]
+    public void DressingShufflesEachTimeThePieceIsEnabled()
+    {
+        Load(3);
+        var piece = GameObject.Find("TrackDressing");
+        for (int round = 0; round < 5; round++)
+        {
+            piece.SetActive(false);
+            piece.SetActive(true);
+            var t = piece.transform;
+            int Active(string name) => Enumerable.Range(0, GameObject.Find(name).transform.childCount)
+                .Count(i => GameObject.Find(name).transform.GetChild(i).gameObject.activeSelf);
+            Assert.Equal(1, Active("Bridges"));
+            Assert.InRange(Active("BridgeSet"), 1, 4);
+            Assert.InRange(Active("Enemies"), 1, 4);
+            Assert.Equal(1, Active("Lasers"));
+            Assert.Equal(3, Active("CoinLine"));
+            Assert.Equal(1, Active("CartSlot"));
+            Assert.InRange(Active("ObstacleSlot"), 1, 3);
+            Assert.Contains(Active("Pair"), new[] { 0, 2 });
+            Assert.Contains(GameObject.Find("Cart").transform.localPosition.x, new[] { -2f, 2f });
+            Assert.Equal(new Vector3(0, 1, 5), GameObject.Find("CoinRow").transform.localPosition);
+            Assert.Equal(25f, GameObject.Find("Truck").transform.localPosition.z);
+            Assert.True(Get<BoxCollider>("Obstacles_TruckSandCol").enabled);
+            var stall = GameObject.Find("FruitStall").transform;
+            Assert.Equal(stall.localScale.x < 0 ? 3f : -3f, stall.localPosition.x);
+            Get<BoxCollider>("Obstacles_TruckSandCol").enabled = false;
+            GameObject.Find("CoinLine").transform.GetChild(0).gameObject.SetActive(false);
+        }
+        Assert.InRange(Rand.GetRandomInt(0, 4), 0, 3);
+    }
+
+    [Fact]
+    public void CoinsComeBackWhenTheirRowIsEnabledOutsideTheMagnet()
+    {
+        StartRun();
+        Act("hit Coin1");
+        var coins = GameObject.Find("Coins");
+        coins.SetActive(false);
+        coins.SetActive(true);
+        Assert.NotNull(GameObject.Find("Coin1"));
+        Assert.Equal(20f, coins.transform.localPosition.z);
+
+        Act("hit Coin1");
+        MagnetizedCoin.isMagnetizedCoin = true;
+        coins.SetActive(false);
+        coins.SetActive(true);
+        Assert.Null(GameObject.Find("Coin1"));
+    }
+
+    [Fact]
+    public void EnvironmentBendsTheWayItsRollChose()
+    {
+        StartRun();
+        var bender = Get<EnvironmentBender>("EnvironmentBender");
+        Engine.Frames(120);
+        bool Flag(string name) => (bool)typeof(EnvironmentBender).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(bender);
+        var offset = bender.environmentAlphaMaterials[0].GetVector("_QOffset");
+        Assert.Equal(offset.x, bender.environmentAlphaMaterials[1].GetVector("_QOffset").x);
+        Assert.Equal(Flag("startBendLeft") ? -1 : Flag("startBendRight") ? 1 : 0, System.Math.Sign(offset.x));
+        Assert.Equal(Flag("startUpHill") ? 1 : Flag("startDownHill") ? -1 : 0, System.Math.Sign(offset.y));
+        Assert.Equal(0f, bender.environmentMaterials[0].GetVector("_QOffset").x);
+    }
+
+    [Fact]
+    public void RainDarkensTheSkyAndNoRainClearsIt()
+    {
+        Load(3);
+        var weather = Get<DynamicWeather>("DynamicWeather");
+        Assert.Equal(0.5f, weather.cloud.GetColor("_TintColor").a);
+        Assert.Equal(weather.fogColor1, RenderSettings.fogColor);
+        Act("click DynamicWeather.Rain");
+        Assert.True(Get<AudioSource>("RainSound").isPlaying);
+        Assert.Equal(0.4f, RenderSettings.skybox.GetFloat("_Exposure"));
+        Assert.Equal(weather.gray, weather.cloud.GetColor("_TintColor"));
+        Assert.NotNull(GameObject.Find("Rain"));
+        Assert.Equal(weather.fogColor5, RenderSettings.fogColor);
+        Act("click DynamicWeather.NoRain");
+        Assert.False(Get<AudioSource>("RainSound").isPlaying);
+        Assert.Equal(1f, RenderSettings.skybox.GetFloat("_Exposure"));
+        Assert.Null(GameObject.Find("Rain"));
+        Assert.Equal(weather.fogColor1, RenderSettings.fogColor);
+    }
+
+    [Fact]
+    public void ArmatureDisplayShowsItsMeshAndTexture()
+    {
+        Load(4);
+        var display = Get<UnityUGUIDisplay>("ArmatureDisplay");
+        Assert.Same(display.sharedMesh, display.canvasRenderer.mesh);
+        Assert.Equal("ArmatureAtlas", display.canvasRenderer.texture.name);
+        display.material.mainTexture = new Texture2D { name = "MaterialTexture" };
+        display.texture = null;
+        display.sharedMesh = new Mesh { name = "Next" };
+        Engine.Frame();
+        Assert.Equal("MaterialTexture", display.canvasRenderer.texture.name);
+        Assert.Equal("Next", display.canvasRenderer.mesh.name);
+    }
+}
