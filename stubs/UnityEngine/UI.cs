@@ -6,10 +6,10 @@ namespace UnityEngine.UI
 {
     public enum CanvasUpdate { Prelayout, Layout, PostLayout, PreRender, LatePreRender }
 
+    /// <summary>Holds no vertices: nothing is drawn.</summary>
     public class VertexHelper
     {
-        public int currentVertCount { get; private set; }
-        public void Clear() => currentVertCount = 0;
+        public void Clear() { }
     }
 
     /// <summary>Holds what the canvas would draw for its graphic.</summary>
