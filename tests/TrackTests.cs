@@ -141,7 +141,6 @@ public class TrackTests : RunTest
         {
             piece.SetActive(false);
             piece.SetActive(true);
-            var t = piece.transform;
             int Active(string name) => Enumerable.Range(0, GameObject.Find(name).transform.childCount)
                 .Count(i => GameObject.Find(name).transform.GetChild(i).gameObject.activeSelf);
             Assert.Equal(1, Active("Bridges"));
