@@ -100,8 +100,12 @@ public class PickupTests : RunTest
         var far = GameObject.Find("Coin3").transform;
         near.position = new Vector3(0, 1, 10);
         far.position = new Vector3(0, 1, 30);
+        var loose = PowerUp("2x");
+        loose.transform.parent = null;
         Act("hit Magnet");
         Assert.True(MagnetizedCoin.isMagnetizedCoin);
+        Assert.Null(GameObject.Find("PowerUps"));
+        Assert.False(loose.activeSelf);
         Assert.NotNull(GameObject.Find("MagnetMeter"));
         Engine.Frames(20);
         Assert.True(near.position.z < 7f);
