@@ -28,7 +28,8 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         public static event Action<int> SceneLoaded;
 
-        internal static List<GameObject> Objects => objects.Where(o => !o.destroyed).ToList();
+        /// <summary>A copy, so scripts may add objects while it is walked.</summary>
+        internal static List<GameObject> Objects => objects.ToList();
 
         class Invocation { public MonoBehaviour owner; public string method; public double due; public float rate; }
 
@@ -150,8 +151,9 @@ namespace UnityEngine
 
         static void Broadcast(string message, params object[] args)
         {
-            foreach (var mb in Live().ToList())
-                if (mb.enabled && mb.gameObject.activeInHierarchy && mb.started) Send(mb, message, args);
+            // Live is walked lazily, so a script switched off earlier in the pass is skipped.
+            foreach (var mb in Live())
+                if (mb.started) Send(mb, message, args);
         }
 
         internal static void Register(GameObject go) => objects.Add(go);
@@ -195,7 +197,7 @@ namespace UnityEngine
         /// <summary>Calls a script's method by name, public or private, if it has one.</summary>
         internal static void Send(MonoBehaviour mb, string message, params object[] args)
         {
-            if (mb.destroyed || mb.gameObject.destroyed) return;
+            if (mb.gameObject.destroyed) return;
             var key = (mb.GetType(), message, args.Length);
             if (!methods.TryGetValue(key, out var method))
             {
