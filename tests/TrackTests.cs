@@ -55,9 +55,13 @@ public class TrackTests : RunTest
         Act("DownArrow");
         Engine.Frames(3);
         Assert.False(ganesha.enabled);
+        Act("hit Obstacles_Village_Ganesha");
+        Assert.False(ObstacleDetection.isGameOver);
         Act("leave GaneshSlide");
         Assert.True(ganesha.enabled);
         Assert.False(Animationevent.isSliding);
+        Act("hit Obstacles_Village_Ganesha");
+        Assert.True(ObstacleDetection.isGameOver);
     }
 
     [Fact]
@@ -78,8 +82,12 @@ public class TrackTests : RunTest
         StartRun();
         Act("click PathCut.PathCutDisable");
         Assert.False(Get<BoxCollider>("PathCutCollider").enabled);
+        Act("hit PathCutCollider");
+        Assert.False(SaveMeScript.isRajiniFall);
         Act("click PathCut.PathCutEnable");
         Assert.True(Get<BoxCollider>("PathCutCollider").enabled);
+        Act("hit PathCutCollider");
+        Assert.True(SaveMeScript.isRajiniFall);
     }
 
     [Fact]
@@ -171,10 +179,12 @@ public class TrackTests : RunTest
         var coins = GameObject.Find("Coins");
         coins.SetActive(false);
         coins.SetActive(true);
+        Engine.Frames(2);
         Assert.NotNull(GameObject.Find("Coin1"));
         Assert.Equal(20f, coins.transform.localPosition.z);
 
         Act("hit Coin1");
+        Assert.Equal(2, CoinDetection.currentCoinsScore);
         MagnetizedCoin.isMagnetizedCoin = true;
         coins.SetActive(false);
         coins.SetActive(true);

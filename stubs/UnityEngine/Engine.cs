@@ -72,8 +72,9 @@ namespace UnityEngine
                 try
                 {
                     Broadcast("FixedUpdate");
+                    contacts.RemoveAll(c => !Touches(c.a, c.b));
                     foreach (var (a, b) in contacts.ToList())
-                        if (a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy) Touch("OnTriggerStay", a, b);
+                        if (Touches(a, b)) Touch("OnTriggerStay", a, b);
                 }
                 finally { Time.inFixedStep = false; }
             }
@@ -108,10 +109,13 @@ namespace UnityEngine
         public static void MouseDown(Vector2 position) { Input.mousePosition = position; Input.held = Input.down = true; }
         public static void MouseUp(Vector2 position) { Input.mousePosition = position; Input.held = false; Input.up = true; }
 
-        /// <summary>Collider a enters trigger b: b's scripts hear it first, then a's.</summary>
-        public static void TriggerEnter(Collider a, Collider b) { contacts.Add((a, b)); Touch("OnTriggerEnter", a, b); }
+        /// <summary>Collider a enters trigger b: b's scripts hear it first, then a's. A disabled collider or an inactive object touches nothing.</summary>
+        public static void TriggerEnter(Collider a, Collider b) { if (!Touches(a, b)) return; contacts.Add((a, b)); Touch("OnTriggerEnter", a, b); }
 
-        public static void TriggerExit(Collider a, Collider b) { contacts.Remove((a, b)); Touch("OnTriggerExit", a, b); }
+        public static void TriggerExit(Collider a, Collider b) { contacts.Remove((a, b)); if (Touches(a, b)) Touch("OnTriggerExit", a, b); }
+
+        static bool Touches(Collider a, Collider b) =>
+            a.enabled && b.enabled && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy;
 
         /// <summary>Sends OnApplicationPause to every script, as when the app goes to the background.</summary>
         public static void ApplicationPause(bool paused) => Broadcast("OnApplicationPause", paused);
@@ -169,6 +173,8 @@ namespace UnityEngine
         internal static void ActivationChanged(GameObject go, bool active)
         {
             if (building) return;
+            // An object that goes inactive leaves its contacts, with no OnTriggerExit.
+            if (!active) contacts.RemoveAll(c => c.a.gameObject == go || c.b.gameObject == go);
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
             {
                 if (active)
