@@ -86,6 +86,7 @@ public static class Program
         {
             Call("PlayerControllerScript", "fs1", null);
             Call("Gameplay", "fs1A", null);
+            Call("LoadSceneManager", "GenTrack", null);
         }
     }
 

@@ -360,10 +360,14 @@ public static class Scenes
         camera.orignalCamPos = Obj("OriginalCamPos", mt).transform;
         camera.orignalCamPos.localPosition = new Vector3(0, 3, -3);
 
+        // The track tiles carry the run's pickups and dressing; the generator lays them from z 100,
+        // behind the start tile, once the start button calls GenTrack.
         var pools = Add<ObjectPoolsInitializers>("ObjectPools");
         pools.pathObjects = Many(10, i => Tile("VillageTile" + (i + 1), (PoolType)i, false));
         pools.pathObjectsPoolSizes = Many(10, i => 2);
+        foreach (var tile in pools.pathObjects) Pickups(tile.transform);
         Tile("TrackTile", PoolType.VillageTile1, true);
+        Add<TrackGenerator>("TrackGenerator").transform.position = new Vector3(0, -0.5f, 100);
         var generator = Add<EnvironmentGenerator>("EnvironmentGenerator");
         generator.EnvironmentPrefabs = new List<GameObject> { pools.pathObjects[0], pools.pathObjects[1] };
         generator.CurrentPrefabs = new List<GameObject>();
@@ -386,23 +390,6 @@ public static class Scenes
         Trigger("offTrainCol", track, position: new Vector3(0, 0, 98));
         Trigger("PathCutCollider", track, "TrainPathCutCollider", position: new Vector3(0, 0, 85));
         Obj("Train", track).AddComponent<PathCut>();
-        var coins = Obj("Coins", track, tag: "coins");
-        coins.AddComponent<RandomCoins>().positionArray = new[] { new Vector3(-2, 0, 20), new Vector3(0, 0, 20), new Vector3(2, 0, 20) };
-        for (int i = 1; i <= 3; i++) Trigger("Coin" + i, coins.transform, "coin", new Vector3(0, 1, 2 * i));
-        Trigger("Gem", track, "gem").AddComponent<RandomGems>().positionArray = new[] { new Vector3(0, 1, 30) };
-        var powerUps = Obj("PowerUps", track);
-        var pickups = new List<GameObject>();
-        foreach (var tag in new[] { "Magnet", "2x", "RajiniMode", "Vehicle" })
-        {
-            var p = Trigger(tag, powerUps.transform, tag);
-            p.SetActive(false);
-            if (tag == "Magnet") p.AddComponent<MagnetEnableDisable>(); else p.AddComponent<PowerUpsEnableDisable>();
-            pickups.Add(p);
-        }
-        var random = powerUps.AddComponent<RandomPowerUps>();
-        random.PowerUps = pickups.ToArray();
-        random.positionArray = new[] { new Vector3(0, 1, 70) };
-
         var shooter = Trigger("SciFi_Obstacle_BaseShooter", track, "BaseShooter", new Vector3(0, 0, 100));
         shooter.AddComponent<Animator>().enabled = false;
         Obj("Blast1", shooter.transform, false).AddComponent<ParticleSystem>();
@@ -412,7 +399,6 @@ public static class Scenes
         Obj("TrainTrigger", track).AddComponent<HideTrainTrigger>();
         Obj("SiFiOnly", track).AddComponent<HideGameObject>();
         Obj("VillageOnly", track).AddComponent<HideGameObject1>();
-        Dressing(track);
 
         var bender = Add<EnvironmentBender>("EnvironmentBender");
         bender.environmentMaterials = new[] { new Material { name = "Ground" } };
@@ -428,11 +414,35 @@ public static class Scenes
         weather.RainSound = GameObject.Find("RainSound").GetComponent<AudioSource>();
     }
 
-    /// <summary>A track piece with the scripts that dress it each time it is enabled.</summary>
-    static void Dressing(Transform track)
+    /// <summary>A tile's coin row, gem and power-up, which come back each time the tile is spawned.</summary>
+    static void Pickups(Transform tile)
     {
-        var piece = Obj("TrackDressing", track);
-        piece.transform.localPosition = new Vector3(0, 0, 200);
+        var coins = Obj("Coins", tile, tag: "coins");
+        coins.AddComponent<RandomCoins>().positionArray = new[] { new Vector3(-2, 0, 20), new Vector3(0, 0, 20), new Vector3(2, 0, 20) };
+        for (int i = 1; i <= 3; i++) Trigger("Coin" + i, coins.transform, "coin", new Vector3(0, 1, 2 * i));
+        var gemSlot = Obj("GemSlot", tile);
+        gemSlot.AddComponent<EnableCoins>();
+        Trigger("Gem", gemSlot.transform, "gem").AddComponent<RandomGems>().positionArray = new[] { new Vector3(0, 1, 30) };
+        var powerUps = Obj("PowerUps", tile);
+        var pickups = new List<GameObject>();
+        foreach (var tag in new[] { "Magnet", "2x", "RajiniMode", "Vehicle" })
+        {
+            var p = Trigger(tag, powerUps.transform, tag);
+            p.SetActive(false);
+            if (tag == "Magnet") p.AddComponent<MagnetEnableDisable>(); else p.AddComponent<PowerUpsEnableDisable>();
+            pickups.Add(p);
+        }
+        var random = powerUps.AddComponent<RandomPowerUps>();
+        random.PowerUps = pickups.ToArray();
+        random.positionArray = new[] { new Vector3(0, 1, -30) };
+        Dressing(tile);
+    }
+
+    /// <summary>A track piece with the scripts that dress it each time it is enabled.</summary>
+    static void Dressing(Transform tile)
+    {
+        var piece = Obj("TrackDressing", tile);
+        piece.transform.localPosition = new Vector3(0, 0, -20);
         var t = piece.transform;
         GameObject Group(string name, int children, Type script)
         {

@@ -35,9 +35,10 @@ public class ObjectPoolManager
         }
         else
         {
-            // For a type that is already registered, the existing pool is cleared and kept, and
-            // the pool passed in is not stored.
+            // For a type that is already registered (a run scene loaded again), the old pool is
+            // cleared and the pool passed in takes its place.
             objectsPool[ type ].Clear();
+            objectsPool[ type ] = pool;
         }
     }
     

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,8 +19,9 @@ public class PickupTests : RunTest
         Store("totalCoinScore", 100);
         Store("Coins5000", 7);
         StartRun();
+        var coin = GameObject.Find("Coin1");
         Act("hit Coin1");
-        Assert.Null(GameObject.Find("Coin1"));
+        Assert.False(coin.activeSelf);
         Assert.Equal(1, CoinDetection.currentCoinsScore);
         Assert.True(CoinDetection.isCoinCollected);
         Assert.Equal(101, ObstacleDetection.totalCoinScore);
@@ -92,14 +94,13 @@ public class PickupTests : RunTest
     }
 
     [Fact]
-    public void MagnetPullsNearCoinsUntilItsMeterRunsOut()
+    public void MagnetPullsATileCoinOnceItComesInReach()
     {
         StartRun();
+        var coin = GameObject.FindGameObjectsWithTag("coin").OrderBy(c => c.transform.position.z).First().transform;
+        var bag = GameObject.FindGameObjectWithTag("bag").transform;
+        float z = coin.position.z;
         PowerUp("Magnet");
-        var near = GameObject.Find("Coin1").transform;
-        var far = GameObject.Find("Coin3").transform;
-        near.position = new Vector3(0, 1, 10);
-        far.position = new Vector3(0, 1, 30);
         var loose = PowerUp("2x");
         loose.transform.parent = null;
         Act("hit Magnet");
@@ -107,13 +108,27 @@ public class PickupTests : RunTest
         Assert.Null(GameObject.Find("PowerUps"));
         Assert.False(loose.activeSelf);
         Assert.NotNull(GameObject.Find("MagnetMeter"));
-        Engine.Frames(20);
-        Assert.True(near.position.z < 7f);
-        Assert.Equal(30f, far.position.z);
-        Assert.InRange(Get<Image>("MagnetMeter").fillAmount, 0.9f, 0.99f);
-        Engine.Frames(600);
+        Engine.Frames(399);
+        Assert.Equal(z - 80f, coin.position.z, 2);
+        Assert.InRange(Get<Image>("MagnetMeter").fillAmount, 0.3f, 0.4f);
+        Engine.Frames(150);
+        Assert.True(Vector3.Distance(coin.position, bag.position) < 5f);
+        Engine.Frames(60);
         Assert.False(MagnetizedCoin.isMagnetizedCoin);
         Assert.Null(GameObject.Find("MagnetMeter"));
         Assert.Equal(1f, GameObject.Find("Modi").GetComponent<MagnetizedCoin>().meter.GetComponent<Image>().fillAmount);
+    }
+
+    [Fact]
+    public void TenTileCoinsLetARunSetANewBestRun()
+    {
+        Store("highRun", 0);
+        StartRun();
+        foreach (var coin in new[] { "Coin1", "Coin2", "Coin3" })
+            for (int tile = 0; tile < 4 && CoinDetection.currentCoinsScore < 10; tile++) Act("hit " + coin);
+        Assert.Equal(10, CoinDetection.currentCoinsScore);
+        Act("hit Obstacles_Barrier_Avoid");
+        Assert.Equal(CoinDetection.currentScore, CryptograpicEncryption.GetFloat("highRun"));
+        Assert.True(CoinDetection.currentScore > 0);
     }
 }

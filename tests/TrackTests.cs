@@ -71,7 +71,7 @@ public class TrackTests : RunTest
         var coin = Get<Collider>("Coin3");
         Engine.TriggerEnter(Activator, coin);
         Engine.Frames(2);
-        Assert.Null(GameObject.Find("Coin3"));
+        Assert.False(coin.gameObject.activeSelf);
         Engine.TriggerExit(Activator, Get<Collider>("SciFi_Obstacle_BaseShooter"));
         Assert.Null(GameObject.Find("SciFi_Obstacle_BaseShooter"));
     }
@@ -127,6 +127,32 @@ public class TrackTests : RunTest
         Assert.Null(GameObject.Find("TrackTile"));
     }
 
+    static float[] Laid() => Object.FindObjectsOfType<BlockScript>().Where(b => b.name.EndsWith("(Clone)"))
+        .Select(b => b.transform.position.z).OrderBy(z => z).ToArray();
+
+    [Fact]
+    public void TilesComeOutOfThePoolsEndToEndDuringARunAndAfterPlayAgain()
+    {
+        Load(3);
+        Engine.Frames(10);
+        Assert.Empty(Laid());
+        Act("click GameplayUIManager.StartGame");
+        Assert.Equal(new[] { 100f, 200f, 300f, 400f }, Laid());
+        Engine.Frames(505);
+        Assert.Equal(new[] { -1f, 99f, 199f, 299f, 399f }, Laid().Select(z => (float)System.Math.Round(z)));
+
+        Act("click Gameplay.ReloadWithLoadout");
+        Engine.Frames(70);
+        Act("click GameplayUIManager.StartGame");
+        Assert.Equal(4, Laid().Length);
+
+        // A scene button that leaves the pools registered: the new scene's pools take their place.
+        Act("click LoadSceneManager.LoadScene 3");
+        Engine.Frame();
+        Act("click GameplayUIManager.StartGame");
+        Assert.Equal(4, Laid().Length);
+    }
+
     [Fact]
     public void EnvironmentGeneratorPoolsItsPiecesAndTheRaycasterFindsTheGround()
     {
@@ -143,14 +169,16 @@ public class TrackTests : RunTest
     [Fact]
     public void DressingShufflesEachTimeThePieceIsEnabled()
     {
-        Load(3);
+        StartRun();
         var piece = GameObject.Find("TrackDressing");
+        GameObject In(string name) => Enumerable.Range(0, piece.transform.childCount)
+            .Select(i => piece.transform.GetChild(i).gameObject).First(g => g.name == name);
         for (int round = 0; round < 5; round++)
         {
             piece.SetActive(false);
             piece.SetActive(true);
-            int Active(string name) => Enumerable.Range(0, GameObject.Find(name).transform.childCount)
-                .Count(i => GameObject.Find(name).transform.GetChild(i).gameObject.activeSelf);
+            int Active(string name) => Enumerable.Range(0, In(name).transform.childCount)
+                .Count(i => In(name).transform.GetChild(i).gameObject.activeSelf);
             Assert.Equal(1, Active("Bridges"));
             Assert.InRange(Active("BridgeSet"), 1, 4);
             Assert.InRange(Active("Enemies"), 1, 4);
@@ -159,36 +187,34 @@ public class TrackTests : RunTest
             Assert.Equal(1, Active("CartSlot"));
             Assert.InRange(Active("ObstacleSlot"), 1, 3);
             Assert.Contains(Active("Pair"), new[] { 0, 2 });
-            Assert.Contains(GameObject.Find("Cart").transform.localPosition.x, new[] { -2f, 2f });
-            Assert.Equal(new Vector3(0, 1, 5), GameObject.Find("CoinRow").transform.localPosition);
-            Assert.Equal(25f, GameObject.Find("Truck").transform.localPosition.z);
-            Assert.True(Get<BoxCollider>("Obstacles_TruckSandCol").enabled);
-            var stall = GameObject.Find("FruitStall").transform;
+            Assert.Contains(In("Cart").transform.localPosition.x, new[] { -2f, 2f });
+            Assert.Equal(new Vector3(0, 1, 5), In("CoinRow").transform.localPosition);
+            Assert.Equal(25f, In("Truck").transform.localPosition.z);
+            Assert.True(In("Obstacles_TruckSandCol").GetComponent<BoxCollider>().enabled);
+            var stall = In("FruitStall").transform;
             Assert.Equal(stall.localScale.x < 0 ? 3f : -3f, stall.localPosition.x);
-            Get<BoxCollider>("Obstacles_TruckSandCol").enabled = false;
-            GameObject.Find("CoinLine").transform.GetChild(0).gameObject.SetActive(false);
+            In("Obstacles_TruckSandCol").GetComponent<BoxCollider>().enabled = false;
+            In("CoinLine").transform.GetChild(0).gameObject.SetActive(false);
         }
         Assert.InRange(Rand.GetRandomInt(0, 4), 0, 3);
     }
 
     [Fact]
-    public void CoinsComeBackWhenTheirRowIsEnabledOutsideTheMagnet()
+    public void ACoinTakenIsBackWhenTheNextTileIsLaidOutsideTheMagnet()
     {
         StartRun();
+        var coin = GameObject.Find("Coin1");
         Act("hit Coin1");
-        var coins = GameObject.Find("Coins");
-        coins.SetActive(false);
-        coins.SetActive(true);
-        Engine.Frames(2);
-        Assert.NotNull(GameObject.Find("Coin1"));
-        Assert.Equal(20f, coins.transform.localPosition.z);
-
+        Engine.Frames(500);
+        Assert.True(coin.activeSelf);
+        Assert.Equal(20f, coin.transform.parent.localPosition.z);
         Act("hit Coin1");
+        Assert.False(coin.activeSelf);
         Assert.Equal(2, CoinDetection.currentCoinsScore);
+
         MagnetizedCoin.isMagnetizedCoin = true;
-        coins.SetActive(false);
-        coins.SetActive(true);
-        Assert.Null(GameObject.Find("Coin1"));
+        Engine.Frames(500);
+        Assert.False(coin.activeSelf);
     }
 
     [Fact]
