@@ -208,7 +208,7 @@ public class TrackTests : RunTest
         Engine.Frames(500);
         Assert.True(coin.activeSelf);
         Assert.Equal(20f, coin.transform.parent.localPosition.z);
-        Act("hit Coin1");
+        Engine.TriggerEnter(Get<Collider>("Modi"), coin.GetComponent<Collider>());
         Assert.False(coin.activeSelf);
         Assert.Equal(2, CoinDetection.currentCoinsScore);
 
