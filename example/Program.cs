@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 /// <summary>
 /// Starts the game at scene 0 on the engine stand-in and reads one player action a line:
 /// a key name (UpArrow, DownArrow, LeftArrow, RightArrow, Escape), swipe up|down|left|right,
 /// click Class.Method [argument], hit NAME, leave NAME (the player's activator volume and its
-/// collider entering or leaving that object), wait N. Prints the scene loaded, texts
+/// collider entering or leaving that object), wait N, network on|off, ad finished|skipped (what
+/// the ads shown after it report), background, foreground. Prints the scene loaded, texts
 /// that changed and the log.
 /// </summary>
 public static class Program
@@ -55,6 +57,17 @@ public static class Program
                 Engine.MouseUp(from + to);
                 Engine.Frame();
                 return;
+            case "network":
+                Application.internetReachability = words[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+                return;
+            case "ad":
+                Advertisement.Result = words[1] == "skipped" ? ShowResult.Skipped : ShowResult.Finished;
+                return;
+            case "background":
+            case "foreground":
+                Engine.ApplicationPause(words[0] == "background");
+                Engine.Frame();
+                return;
             case "click":
                 Click(words[1], words.Length > 2 ? words[2] : null);
                 Engine.Frame();
@@ -82,12 +95,26 @@ public static class Program
     {
         var parts = target.Split('.');
         Call(parts[0], parts[1], argument);
-        if (target == "GameplayUIManager.StartGame")
+        switch (target)
         {
-            Call("PlayerControllerScript", "fs1", null);
-            Call("Gameplay", "fs1A", null);
-            Call("LoadSceneManager", "GenTrack", null);
+            case "GameplayUIManager.StartGame":
+                Call("PlayerControllerScript", "fs1", null);
+                Call("Gameplay", "fs1A", null);
+                Call("LoadSceneManager", "GenTrack", null);
+                break;
+            case "HardawareButton.HelpPop": ShowPopup(UnityEngine.Object.FindObjectOfType<HardawareButton>().help); break;
+            case "HardawareButton.AboutPop": ShowPopup(UnityEngine.Object.FindObjectOfType<HardawareButton>().about); break;
+            case "GamePause.gamePause": UnityEngine.Object.FindObjectOfType<GamePause>().pauseMenu.SetActive(true); break;
+            case "GamePause.gameResume": UnityEngine.Object.FindObjectOfType<GamePause>().pauseMenu.SetActive(false); break;
         }
+    }
+
+    /// <summary>A menu popup button: shows the popup, stops the loadout animation and pauses the music.</summary>
+    static void ShowPopup(GameObject popup)
+    {
+        popup.SetActive(true);
+        GameObject.Find("ModiLoadOut").GetComponent<Animator>().enabled = false;
+        GameObject.Find("BGM").GetComponent<AudioSource>().Pause();
     }
 
     static void Call(string type, string method, string argument)

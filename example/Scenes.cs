@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DragonBones;
 using UnityEngine;
 using UnityEngine.UI;
@@ -122,7 +123,7 @@ public static class Scenes
         Add<AudioManagerMusic>("AudioManagerMusic").soundSources = new[] { bgm.GetComponent<AudioSource>() };
         Add<AudioManagerCoin>("AudioManagerCoin").soundSources = new[] { Sound("CoinSound") };
         Sound("SelfSound").gameObject.AddComponent<AudioManagerSelf>();
-        var ls = Add<LoadoutSound>("LoadoutSound");
+        var ls = Obj("ModiLoadOut").AddComponent<LoadoutSound>();
         (ls.flipCoin, ls.flipSpects, ls.headoutRobo, ls.flipGalssBasha) = (Sound("FlipCoin"), Sound("FlipSpects"), Sound("HeadoutRobo"), Sound("FlipGlassBasha"));
         (ls.walkRobo, ls.walkRajini, ls.gum, ls.KabaliChair) = (Sound("WalkRobo"), Sound("WalkRajini"), Sound("Gum"), Sound("KabaliChair"));
 
@@ -141,7 +142,11 @@ public static class Scenes
         levelShop.IAPPopup = Obj("LevelIAPPopup", canvas, false, ui: true);
 
         var loadout = Add<Loadout>("Loadout");
-        loadout.RajiniLoadoutAnimator = Add<Animator>("ModiLoadOut");
+        // The loadout animations call LoadoutSound through their events.
+        loadout.RajiniLoadoutAnimator = ls.gameObject.AddComponent<Animator>();
+        loadout.RajiniLoadoutAnimator.AddState("ShivajiMenuStunt2", State(3f, null, null, (0.1f, "WalkRajini"), (0.6f, "FlipCoin"),
+            (1.1f, "FlipSpects"), (1.6f, "FlipGalssBasha"), (2.1f, "Gum"), (2.6f, "kabaliChair")));
+        loadout.RajiniLoadoutAnimator.AddState("Robo2Menu1", State(1f, null, null, (0.1f, "HeadoutRobo"), (0.6f, "WalkRobo")));
         loadout.selectedlevelImage = Many(2, i => new Sprite());
         loadout.charName = new[] { "Modi", "Modi 2.0", "Shivaji", "Basha", "Kabali" };
         loadout.ModiDressMat = Many(5, i => new Texture2D { name = "Dress" + i });
@@ -164,10 +169,11 @@ public static class Scenes
 
         var missionScreen = Obj("MissionsLoadout", canvas, ui: true);
         missionScreen.transform.localScale = Vector3.zero;
-        Add<MissionLoadout>("MissionLoadout").missionTextBar = Many(3, i => new Sprite { name = new[] { "open", "done", "locked" }[i] });
+        var missionLoadout = Add<MissionLoadout>("MissionLoadout");
+        missionLoadout.missionTextBar = Many(3, i => new Sprite { name = new[] { "open", "done", "locked" }[i] });
         for (int i = 1; i <= 21; i++)
         {
-            Add<Image>("M" + i, missionScreen.transform);
+            Add<Image>("M" + i, missionScreen.transform).sprite = missionLoadout.missionTextBar[2];
             Add<Button>("M" + i + "Claim", missionScreen.transform);
         }
         MissionPanel(Add<Missions>("Missions"), canvas);
@@ -412,6 +418,11 @@ public static class Scenes
         weather.fogColor5 = new Color(0.4f, 0.4f, 0.45f);
         weather.rain = Obj("Rain", null, false);
         weather.RainSound = GameObject.Find("RainSound").GetComponent<AudioSource>();
+
+        // The run's music and sound effects follow the menu's music and sound settings.
+        var music = GameObject.Find("BGM").GetComponent<AudioSource>();
+        Add<AudioManagerMusic>("AudioManagerMusic").soundSources = new[] { music };
+        Add<AudioManager>("AudioManager").soundSources = UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a != music).ToArray();
     }
 
     /// <summary>A tile's coin row, gem and power-up, which come back each time the tile is spawned.</summary>

@@ -140,7 +140,7 @@ public class CrashTests : RunTest
     {
         Store("totalGemsScore", 3);
         StartRun();
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Act("network on");
         Act("hit Obstacles_Barrier_Avoid");
         Assert.Equal("Watch Vedio", TextOf("SaveMeButtonText"));
         Assert.Equal("VideoAd", Get<Image>("GemImage").sprite.name);
@@ -153,17 +153,27 @@ public class CrashTests : RunTest
     }
 
     [Fact]
-    public void SkippedVideoShowsGameOverAndTheInterstitialFollows()
+    public void SkippedVideoEndsInTheGameOverScreen()
     {
         StartRun();
-        Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
+        Act("network on");
+        Act("ad skipped");
         Act("hit Obstacles_Barrier_Avoid");
-        Act("click SaveMeScript.RewardSkippedOrFailed");
+        Act("click SaveMeScript.SaveMeAction");
         Assert.Equal(Vector3.one, Scale("GameOverScreen"));
         Assert.Equal(Vector3.zero, Scale("SaveMePopup"));
         Assert.False(Get<AudioSource>("RunSound").isPlaying);
         Assert.False(Get<SaveMeScript>("Modi").IsrewardedCalled);
+    }
+
+    [Fact]
+    public void AnUnansweredOfferOnlineEndsInGameOverAndTheInterstitial()
+    {
+        StartRun();
+        Act("network on");
+        Act("hit Obstacles_Barrier_Avoid");
         Engine.Frames(190);
+        Assert.Equal(Vector3.one, Scale("GameOverScreen"));
         Assert.Contains("Ad shown: video", log.ToString());
     }
 
@@ -219,6 +229,7 @@ public class CrashTests : RunTest
     {
         StartRun();
         Act("click GamePause.gamePause");
+        Assert.NotNull(GameObject.Find("PauseMenu"));
         float score = CoinDetection.currentScore;
         Engine.Frames(30);
         Assert.Equal(score, CoinDetection.currentScore);
@@ -227,6 +238,7 @@ public class CrashTests : RunTest
         Assert.True(AudioListener.pause);
         Assert.Equal(0f, AudioListener.volume);
         Act("click GamePause.gameResume");
+        Assert.Null(GameObject.Find("PauseMenu"));
         Engine.Frames(30);
         Assert.True(CoinDetection.currentScore > score);
         Assert.Equal(1f, Time.timeScale);
@@ -237,10 +249,11 @@ public class CrashTests : RunTest
     public void LeavingTheAppPausesARunningGame()
     {
         Load(3);
-        Engine.ApplicationPause(true);
+        Act("background");
         Assert.Null(GameObject.Find("PauseMenu"));
+        Act("foreground");
         Act("click GameplayUIManager.StartGame");
-        Engine.ApplicationPause(true);
+        Act("background");
         Assert.NotNull(GameObject.Find("PauseMenu"));
         Assert.Equal(0f, Time.timeScale);
         Assert.False(GameplayUIManager.isStart);

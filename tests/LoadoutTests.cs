@@ -124,6 +124,7 @@ public class LoadoutTests : GameTest
         Assert.Equal("done", Get<Image>("M1").sprite.name);
         Assert.Equal("open", Get<Image>("M2").sprite.name);
         Assert.Equal("locked", Get<Image>("M4").sprite.name);
+        Assert.Equal("locked", Get<Image>("M21").sprite.name);
         Store("MSet1Completed", 1);
         Store("isS2M1", 1);
         Act("click MissionLoadout.AssignedMission");

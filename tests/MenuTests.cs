@@ -37,6 +37,11 @@ public class MenuTests : GameTest
         Assert.Equal(0f, Get<AudioSource>("BGM").volume);
         Assert.Equal(0f, Get<AudioSource>("CoinSound").volume);
         Assert.Equal(0f, Get<AudioSource>("SelfSound").volume);
+        Load(3);
+        Assert.Equal(0f, Get<AudioSource>("RunSound").volume);
+        Assert.Equal(0f, Get<AudioSource>("SlideSound").volume);
+        Assert.Equal(0f, Get<AudioSource>("BGM").volume);
+        Load(1);
         Act("click MainMenu.UnMuteSound");
         Act("click MainMenu.UnMuteMusic");
         Assert.True(MainMenu.isSound && MainMenu.isMusic && MainMenu.isCoinSound);
@@ -55,9 +60,10 @@ public class MenuTests : GameTest
     {
         Load(1);
         Store("totalGemsScore", 3);
-        Get<HardawareButton>("HardwareButton").help.SetActive(true);
-        Get<Animator>("ModiLoadOut").enabled = false;
         Act("click HardawareButton.HelpPop");
+        Assert.NotNull(GameObject.Find("HelpPopup"));
+        Assert.False(Get<Animator>("ModiLoadOut").enabled);
+        Assert.False(Get<AudioSource>("BGM").isPlaying);
         Act("Escape");
         Assert.Null(GameObject.Find("HelpPopup"));
         Assert.True(Get<Animator>("ModiLoadOut").enabled);
@@ -149,11 +155,15 @@ public class MenuTests : GameTest
     [Fact]
     public void LoadoutSoundPlaysOneAtATime()
     {
+        Store("Robo1", 1);
         Load(1);
-        GameObject.Find("LoadoutSound").SendMessage("FlipCoin");
-        GameObject.Find("LoadoutSound").SendMessage("kabaliChair");
+        Act("click Loadout.NextCharacter");
+        Engine.Frames(40);
+        Assert.True(Get<AudioSource>("FlipCoin").isPlaying);
+        Act("click Loadout.PreviousCharacter");
+        Engine.Frames(10);
         Assert.False(Get<AudioSource>("FlipCoin").isPlaying);
-        Assert.True(Get<AudioSource>("KabaliChair").isPlaying);
+        Assert.True(Get<AudioSource>("WalkRajini").isPlaying);
         var source = Get<AudioSource>("ClickButton");
         source.loop = true;
         RajiniUtils.playSound(new AudioClip { name = "Tick" }, source);

@@ -21,6 +21,7 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void PlayDelayed(float delay) => isPlaying = true;
         public void Stop() => isPlaying = false;
+        public void Pause() => isPlaying = false;
     }
 
     public static class AudioListener
@@ -144,6 +145,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play(bool withChildren = true) => isPlaying = true;
         public void Stop() => isPlaying = false;
+        public void Pause() => isPlaying = false;
     }
 
     public static class RenderSettings
