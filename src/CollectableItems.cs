@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// On the player: picking up a power-up hides it and turns its mode on. The magnet ends by
-/// MagnetizedCoin's own timer; the other modes end after Level1TimeAllPower seconds.
+/// MagnetizedCoin's own timer; the other modes end after Level1TimeAllPower seconds, and the end
+/// of vehicle mode hides the player's vehicles.
 /// </summary>
 public class CollectableItems : MonoBehaviour
 {
@@ -64,6 +65,10 @@ public class CollectableItems : MonoBehaviour
 	void EndVehicleMode()
 	{
 		isVehicleMode = false;
+		foreach (GameObject vehicle in GetComponent<CharacterSelected>().vehicle)
+		{
+			vehicle.SetActive(false);
+		}
 		Object.FindObjectOfType<CameraController>().UpdateCameraPosition();
 	}
 }

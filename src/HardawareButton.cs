@@ -101,6 +101,7 @@ public class HardawareButton : MonoBehaviour
 				Resources.UnloadUnusedAssets();
 				ObjectPoolManager.Instance.objectsPool.Clear();
 				SceneManager.LoadScene(1, LoadSceneMode.Single);
+				doublePressInt = 0;
 			}
 			else
 			{

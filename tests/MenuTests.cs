@@ -87,11 +87,12 @@ public class MenuTests : GameTest
     public void BackFromTheShopReloadsTheMenu()
     {
         Load(1);
+        Act("Escape");
         Act("click Loadout.NextCharacter");
         Act("click HardawareButton.ShopPop");
         Act("Escape");
         Engine.Frame();
-        Assert.DoesNotContain("Press Back", log.ToString());
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "Press Back"));
         Assert.Equal("Modi", TextOf("CharName"));
     }
 

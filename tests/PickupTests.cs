@@ -89,6 +89,7 @@ public class PickupTests : RunTest
         Assert.True(Vector3.Distance(GameObject.Find("Main Camera").transform.position, new Vector3(0, 3, -5)) < 0.01f);
         Engine.Frames(480);
         Assert.False(CollectableItems.isVehicleMode);
+        Assert.Null(GameObject.Find("Car"));
         Engine.Frames(150);
         Assert.True(Vector3.Distance(GameObject.Find("Main Camera").transform.position, new Vector3(0, 3, -3)) < 0.01f);
     }
