@@ -145,7 +145,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play(bool withChildren = true) => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
     }
 
     public static class RenderSettings
