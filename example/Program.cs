@@ -10,8 +10,8 @@ using UnityEngine.UI;
 /// Starts the game at scene 0 on the engine stand-in and reads one player action a line:
 /// a key name (UpArrow, DownArrow, LeftArrow, RightArrow, Escape), swipe up|down|left|right,
 /// click Class.Method [argument], hit NAME, leave NAME (the player's activator volume and its
-/// collider entering or leaving that object), wait N, network on|off, ad finished|skipped (what
-/// the ads shown after it report), background, foreground. Prints the scene loaded, texts
+/// collider entering or leaving that object), wait N, network on|off, ad finished|skipped (ends
+/// the ad that is showing with that result), background, foreground. Prints the scene loaded, texts
 /// that changed and the log.
 /// </summary>
 public static class Program
@@ -61,7 +61,8 @@ public static class Program
                 Application.internetReachability = words[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
                 return;
             case "ad":
-                Advertisement.Result = words[1] == "skipped" ? ShowResult.Skipped : ShowResult.Finished;
+                if (!Advertisement.End(words[1] == "skipped" ? ShowResult.Skipped : ShowResult.Finished))
+                    Console.WriteLine("no ad is showing");
                 return;
             case "background":
             case "foreground":

@@ -136,7 +136,7 @@ public class CrashTests : RunTest
     }
 
     [Fact]
-    public void VideoOfferRevivesForFree()
+    public void VideoOfferRevivesForFreeWhenTheVideoFinishes()
     {
         Store("totalGemsScore", 3);
         StartRun();
@@ -146,9 +146,14 @@ public class CrashTests : RunTest
         Assert.Equal("VideoAd", Get<Image>("GemImage").sprite.name);
         Act("click SaveMeScript.SaveMeAction");
         Assert.Contains("Ad shown: rewardedVideo", log.ToString());
+        Engine.Frames(210);
+        Assert.True(ObstacleDetection.isGameOver);
+        Act("ad finished");
         Assert.False(ObstacleDetection.isGameOver);
+        Assert.True(GameplayUIManager.isStart && CollectableItems.isRajiniMode);
         Assert.Equal(3, Stored("totalGemsScore"));
-        Engine.Frames(200);
+        Engine.Frames(60);
+        Assert.Equal("Run", Modi.currentState);
         Assert.Equal(Vector3.zero, Scale("GameOverScreen"));
     }
 
@@ -157,13 +162,15 @@ public class CrashTests : RunTest
     {
         StartRun();
         Act("network on");
-        Act("ad skipped");
         Act("hit Obstacles_Barrier_Avoid");
         Act("click SaveMeScript.SaveMeAction");
+        Engine.Frames(210);
+        Act("ad skipped");
+        Engine.Frames(300);
         Assert.Equal(Vector3.one, Scale("GameOverScreen"));
         Assert.Equal(Vector3.zero, Scale("SaveMePopup"));
         Assert.False(Get<AudioSource>("RunSound").isPlaying);
-        Assert.False(Get<SaveMeScript>("Modi").IsrewardedCalled);
+        Assert.True(ObstacleDetection.isGameOver);
     }
 
     [Fact]

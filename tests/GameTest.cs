@@ -26,7 +26,7 @@ public abstract class GameTest : IDisposable
         ObstacleDetection.isGameOver = false;
         CoinDetection.currentScore = 0;
         CoinDetection.currentCoinsScore = CoinDetection.currentGemScore = 0;
-        UnityEngine.Advertisements.Advertisement.Result = UnityEngine.Advertisements.ShowResult.Finished;
+        UnityEngine.Advertisements.Advertisement.Reset();
         Scenes.Register();
         Console.SetOut(log);
     }

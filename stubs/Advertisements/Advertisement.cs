@@ -1,6 +1,8 @@
-// Stand-in for the ads SDK (not the SDK itself): an ad is always ready, and showing one reports
-// Result (Finished unless the host sets another) to the caller's result callback.
+// Stand-in for the ads SDK (not the SDK itself): an ad is always ready, and an ad that is shown
+// stays open, while the frames go on, until the host ends it with a result; that result then
+// goes to the ad's result callback.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
 {
@@ -13,15 +15,25 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        /// <summary>Host setting, not SDK API: what the ads shown from now on report.</summary>
-        public static ShowResult Result { get; set; } = ShowResult.Finished;
+        static readonly Stack<ShowOptions> open = new Stack<ShowOptions>();
 
         public static bool IsReady(string placementId) => true;
 
         public static void Show(string placementId, ShowOptions showOptions = null)
         {
             System.Console.WriteLine("Ad shown: " + placementId);
-            showOptions?.resultCallback?.Invoke(Result);
+            open.Push(showOptions ?? new ShowOptions());
         }
+
+        /// <summary>Host action, not SDK API: ends the ad shown last with this result; false when none is open.</summary>
+        public static bool End(ShowResult result)
+        {
+            if (open.Count == 0) return false;
+            open.Pop().resultCallback?.Invoke(result);
+            return true;
+        }
+
+        /// <summary>Host action, not SDK API: closes every open ad without a result.</summary>
+        public static void Reset() => open.Clear();
     }
 }
