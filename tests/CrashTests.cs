@@ -170,6 +170,7 @@ public class CrashTests : RunTest
         Assert.Equal(Vector3.one, Scale("GameOverScreen"));
         Assert.Equal(Vector3.zero, Scale("SaveMePopup"));
         Assert.False(Get<AudioSource>("RunSound").isPlaying);
+        Assert.False(Get<SaveMeScript>("Modi").IsrewardedCalled);
         Assert.True(ObstacleDetection.isGameOver);
     }
 
