@@ -402,7 +402,7 @@ public static class Scenes
         Obj("Blast2", shooter.transform, false).AddComponent<ParticleSystem>();
         Trigger("Village_Obstacle_Hay", track, "Hay", new Vector3(0, 0, 50)).AddComponent<Animator>();
         Trigger("DontGoThrough", track, position: new Vector3(0, 0, 45)).AddComponent<DontGoThrough>();
-        Obj("TrainTrigger", track).AddComponent<HideTrainTrigger>();
+        Trigger("TrainTrigger", track, position: new Vector3(0, 0, 90)).AddComponent<HideTrainTrigger>();
         Obj("SiFiOnly", track).AddComponent<HideGameObject>();
         Obj("VillageOnly", track).AddComponent<HideGameObject1>();
 

@@ -23,13 +23,14 @@ public class BlockScript : MonoBehaviour
 		{
 			if(CollectableItems.isVehicleMode)
 			{
-				// Speed scales with timeScale, so slow motion slows the world; vehicle mode is
-				// four times faster, e.g. -0.8 against -0.2 per frame.
-				speed = -0.8f * Time.timeScale;
+				// Speed is per second through deltaTime, which scales with timeScale, so slow motion
+				// slows the world; vehicle mode is four times faster, e.g. -0.8 against -0.2 a frame
+				// at 60 fps.
+				speed = -48f * Time.deltaTime;
 			}
 			else
 			{
-				speed = -0.2f * Time.timeScale;
+				speed = -12f * Time.deltaTime;
 			}
 			transform.Translate (0, 0, speed);
             // Past z -600 the block goes back to its pool of type poolType instead of being

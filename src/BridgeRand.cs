@@ -8,7 +8,8 @@ public class BridgeRand : MonoBehaviour
 	void OnEnable()
 	{
 		// Upper bound is exclusive, so one of children 0 to 3 is enabled; the object needs at
-		// least four children.
+		// least four children. The bridge picked last time is hidden first, so one shows at a time.
+		gameObject.transform.GetChild (rand1).gameObject.SetActive (false);
 		rand1 = Random.Range (0, 4);
 
 		gameObject.transform.GetChild (rand1).gameObject.SetActive (true);

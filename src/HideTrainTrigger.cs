@@ -5,16 +5,17 @@ public class HideTrainTrigger : MonoBehaviour
 {
 	private void Update()
 	{
-		// In scene 2 only, this follows ObstacleDetection.isGameOver each frame.
+		// In scene 2 only, the trigger's collider follows ObstacleDetection.isGameOver each frame; the
+		// object stays active so this keeps running and turns it back on after a revive.
 		if (SceneManager.GetActiveScene().buildIndex == 2)
 		{
 			if (ObstacleDetection.isGameOver)
 			{
-				base.gameObject.SetActive(value: false);
+				base.GetComponent<Collider>().enabled = false;
 			}
 			if (!ObstacleDetection.isGameOver)
 			{
-				base.gameObject.SetActive(value: true);
+				base.GetComponent<Collider>().enabled = true;
 			}
 		}
 	}

@@ -150,12 +150,12 @@ public class Loadout : MonoBehaviour
             RajiniLoadoutAnimator.Play("Robo2Menu1",0,0);
             CryptograpicEncryption.SetInt("selectedCharacter", selectedCharacter);
             PlayerPrefs.Save();
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
         }
         if (selectedCharacter == 1)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2",0,0);
             // Each locked character keeps the previously saved selection; only unlocked ones
             // overwrite "selectedCharacter".
@@ -177,7 +177,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 2)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Shivaji") == true)
             {
@@ -199,7 +199,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 3)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Basha") == true)
             {
@@ -224,7 +224,7 @@ public class Loadout : MonoBehaviour
             CharNext.GetComponent<Button>().interactable = false;
             CharPre.GetComponent<Button>().interactable = true;
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Kabali") == true)
             {
@@ -270,7 +270,7 @@ public class Loadout : MonoBehaviour
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             CryptograpicEncryption.SetInt("selectedCharacter", selectedCharacter);
             PlayerPrefs.Save();
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             isCharLocked = false;
         }
         else
@@ -282,7 +282,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 1)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             // On unlock this branch does not clear isCharLocked, so a flag set by an earlier
             // locked character stays true.
@@ -303,7 +303,7 @@ public class Loadout : MonoBehaviour
        
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Shivaji") == true)
             {
@@ -321,7 +321,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 3)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Basha") == true)
             {
@@ -341,7 +341,7 @@ public class Loadout : MonoBehaviour
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
             CharNext.GetComponent<Button>().interactable = false;
             CharPre.GetComponent<Button>().interactable = true;
-            NextLevel();
+            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Kabali") == true)
             {

@@ -55,6 +55,12 @@ public class LoadoutTests : GameTest
         Act("click Loadout.NextLevel");
         Assert.Equal("Village", TextOf("LevelName"));
         Assert.Equal(1, Stored("selectedLevel"));
+        Act("click Loadout.PreviousLevel");
+        Act("click Loadout.NextCharacter");
+        Act("click Loadout.PreviousCharacter");
+        Assert.Equal("SiFi", TextOf("LevelName"));
+        Assert.Equal(0, Stored("selectedLevel"));
+        Act("click Loadout.NextLevel");
         Act("click Loadout.RunWithLoadout");
         Assert.NotNull(GameObject.Find("LoadoutLoadingText"));
         Engine.Frames(70);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -106,6 +107,7 @@ public class MenuTests : GameTest
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "screenshot.png")));
         Assert.False(GameObject.Find("NativeShare").GetComponent<NativeShare>().includeIcon.activeSelf);
         Assert.Contains("done highscore: 321 ", log.ToString());
+        Assert.EndsWith("(\"image/png\")", log.ToString().Split('\n').Last(l => l.Contains("setType")).TrimEnd());
         Assert.Contains("startActivity", log.ToString());
         Act("click NativeShare.RateUs");
         Act("click NativeShare.MoreGames");

@@ -96,9 +96,13 @@ public class TrackTests : RunTest
         StartRun(2);
         Assert.NotNull(GameObject.Find("SiFiOnly"));
         Assert.Null(GameObject.Find("VillageOnly"));
-        Assert.NotNull(GameObject.Find("TrainTrigger"));
+        Store("totalGemsScore", 5);
         Act("hit Obstacles_Barrier_Avoid");
-        Assert.Null(GameObject.Find("TrainTrigger"));
+        Engine.Frame();
+        Assert.False(Get<Collider>("TrainTrigger").enabled);
+        Act("click SaveMeScript.SaveMeAction");
+        Engine.Frame();
+        Assert.True(Get<Collider>("TrainTrigger").enabled);
         StartRun(3);
         Assert.Null(GameObject.Find("SiFiOnly"));
         Assert.NotNull(GameObject.Find("VillageOnly"));
@@ -122,6 +126,9 @@ public class TrackTests : RunTest
         CollectableItems.isVehicleMode = true;
         Engine.Frame();
         Assert.Equal(-2.8f, tile.position.z, 3);
+        Application.targetFrameRate = 30;
+        Engine.Frame();
+        Assert.Equal(-4.4f, tile.position.z, 3);
         tile.position = new Vector3(0, 0, -599.9f);
         Engine.Frame();
         Assert.Null(GameObject.Find("TrackTile"));
@@ -180,7 +187,7 @@ public class TrackTests : RunTest
             int Active(string name) => Enumerable.Range(0, In(name).transform.childCount)
                 .Count(i => In(name).transform.GetChild(i).gameObject.activeSelf);
             Assert.Equal(1, Active("Bridges"));
-            Assert.InRange(Active("BridgeSet"), 1, 4);
+            Assert.Equal(1, Active("BridgeSet"));
             Assert.InRange(Active("Enemies"), 1, 4);
             Assert.Equal(1, Active("Lasers"));
             Assert.Equal(3, Active("CoinLine"));

@@ -58,11 +58,12 @@ namespace UnityEngine
 
         internal static void RequestScene(int buildIndex) => pendingScene = buildIndex;
 
-        /// <summary>Runs one frame: Starts, fixed steps, Update, animators, coroutines and timers, LateUpdate.</summary>
+        /// <summary>Runs one frame, at Application.targetFrameRate or else 60 a second: Starts, fixed steps, Update, animators, coroutines and timers, LateUpdate.</summary>
         public static void Frame()
         {
-            Time.frameDelta = Time.timeScale / 60f;
-            Time.unscaledDeltaTime = 1f / 60f;
+            float rate = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60f;
+            Time.frameDelta = Time.timeScale / rate;
+            Time.unscaledDeltaTime = 1f / rate;
             RunStarts();
             fixedTime += Time.frameDelta;
             for (int steps = 0; Time.fixedDeltaTime > 0 && fixedTime >= Time.fixedDeltaTime && steps < 20; steps++)
@@ -130,7 +131,7 @@ namespace UnityEngine
             Time.Reset(); Input.EndFrame(); Input.held = false; PlayerPrefs.Unload();
             AudioListener.volume = 1; AudioListener.pause = false;
             RenderSettings.skybox = new Material(); RenderSettings.fogColor = Color.white;
-            Application.internetReachability = NetworkReachability.NotReachable;
+            Application.internetReachability = NetworkReachability.NotReachable; Application.targetFrameRate = -1;
         }
 
         static void Touch(string message, Collider a, Collider b)
