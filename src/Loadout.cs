@@ -128,6 +128,15 @@ public class Loadout : MonoBehaviour
         SelectedCharacter();
     }
 
+    /// <summary>
+    /// Redraws the level that is shown, for the character arrows: SiFi when it was chosen, otherwise
+    /// Village.
+    /// </summary>
+    void RedrawLevel()
+    {
+        if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+    }
+
 
     /// <summary>
     /// Index is capped at charName.Length - 1; ModiDressMat must hold at least as many entries or
@@ -150,12 +159,12 @@ public class Loadout : MonoBehaviour
             RajiniLoadoutAnimator.Play("Robo2Menu1",0,0);
             CryptograpicEncryption.SetInt("selectedCharacter", selectedCharacter);
             PlayerPrefs.Save();
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
         }
         if (selectedCharacter == 1)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2",0,0);
             // Each locked character keeps the previously saved selection; only unlocked ones
             // overwrite "selectedCharacter".
@@ -177,7 +186,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 2)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Shivaji") == true)
             {
@@ -199,7 +208,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 3)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Basha") == true)
             {
@@ -224,7 +233,7 @@ public class Loadout : MonoBehaviour
             CharNext.GetComponent<Button>().interactable = false;
             CharPre.GetComponent<Button>().interactable = true;
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Kabali") == true)
             {
@@ -270,7 +279,7 @@ public class Loadout : MonoBehaviour
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             CryptograpicEncryption.SetInt("selectedCharacter", selectedCharacter);
             PlayerPrefs.Save();
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             isCharLocked = false;
         }
         else
@@ -282,7 +291,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 1)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             // On unlock this branch does not clear isCharLocked, so a flag set by an earlier
             // locked character stays true.
@@ -303,7 +312,7 @@ public class Loadout : MonoBehaviour
        
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Shivaji") == true)
             {
@@ -321,7 +330,7 @@ public class Loadout : MonoBehaviour
         if (selectedCharacter == 3)
         {
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Basha") == true)
             {
@@ -341,7 +350,7 @@ public class Loadout : MonoBehaviour
             ModiBodyMat.SetTexture("_MainTex", ModiDressMat[selectedCharacter]);
             CharNext.GetComponent<Button>().interactable = false;
             CharPre.GetComponent<Button>().interactable = true;
-            if (selectedLevel == 0 && isLevelLocked == false) PreviousLevel(); else NextLevel();
+            RedrawLevel();
             RajiniLoadoutAnimator.Play("ShivajiMenuStunt2", 0, 0);
             if (CryptograpicEncryption.HasKey("Kabali") == true)
             {
