@@ -42,7 +42,7 @@ public class DynamicWeather : MonoBehaviour
 		// Exposure 0.4 darkens the sky for rain; NoRain restores 1.
 		RenderSettings.skybox.SetFloat("_Exposure", 0.4f);
 		cloud.SetColor("_TintColor", gray);
-		rain.SetActive(value: true);
+		rain.SetActive(true);
 		NRF5();
 	}
 
@@ -51,7 +51,7 @@ public class DynamicWeather : MonoBehaviour
 		RainSound.Stop();
 		RenderSettings.skybox.SetFloat("_Exposure", 1f);
 		cloud.SetColor("_TintColor", white);
-		rain.SetActive(value: false);
+		rain.SetActive(false);
 		RNF5();
 	}
 

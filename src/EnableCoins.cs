@@ -7,10 +7,10 @@ public class EnableCoins : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		int childCount = base.transform.childCount;
+		int childCount = transform.childCount;
 		for (int i = 0; i < childCount; i++)
 		{
-			base.transform.GetChild(i).gameObject.SetActive(value: true);
+			transform.GetChild(i).gameObject.SetActive(true);
 		}
 	}
 }

@@ -10,8 +10,8 @@ public class EnemyRand1 : MonoBehaviour
 	{
 		// Integer Range gives 0 to 3, so enemyArray needs at least four entries.
 		// The enemy picked last time is hidden first, so picks do not pile up.
-		enemyArray[eRand].SetActive(value: false);
+		enemyArray[eRand].SetActive(false);
 		eRand = Random.Range(0, 4);
-		enemyArray[eRand].SetActive(value: true);
+		enemyArray[eRand].SetActive(true);
 	}
 }

@@ -31,15 +31,13 @@ public class EnvironmentBender : MonoBehaviour
 		startDownHill = false;
 		// Shared materials keep _QOffset between runs, so every offset starts from zero. The
 		// checks below rely on that.
-		Material[] array = environmentAlphaMaterials;
-		foreach (Material material in array)
+		foreach (Material material in environmentAlphaMaterials)
 		{
 			material.SetVector("_QOffset", new Vector4(0f, 0f, 0f, 0f));
 		}
-		Material[] array2 = environmentMaterials;
-		foreach (Material material2 in array2)
+		foreach (Material material in environmentMaterials)
 		{
-			material2.SetVector("_QOffset", new Vector4(0f, 0f, 0f, 0f));
+			material.SetVector("_QOffset", new Vector4(0f, 0f, 0f, 0f));
 		}
 		// Re-rolls the bend and hill flags every 20 s, the first time after 0.5 s.
 		InvokeRepeating("RandomEnvironment", 0.5f, 20f);
@@ -57,8 +55,7 @@ public class EnvironmentBender : MonoBehaviour
 		{
 			if (environmentAlphaMaterials[0].GetVector("_QOffset").x >= -30f)
 			{
-				Material[] array = environmentAlphaMaterials;
-				foreach (Material material in array)
+				foreach (Material material in environmentAlphaMaterials)
 				{
 					// In FixedUpdate, deltaTime is the fixed step. At 0.02 s the offset moves 0.02
 					// per step, 1 unit per second, so reaching -30 takes about 30 s, longer than
@@ -73,10 +70,9 @@ public class EnvironmentBender : MonoBehaviour
 		}
 		else if (startBendRight && environmentAlphaMaterials[0].GetVector("_QOffset").x <= 30f)
 		{
-			Material[] array2 = environmentAlphaMaterials;
-			foreach (Material material2 in array2)
+			foreach (Material material in environmentAlphaMaterials)
 			{
-				material2.SetVector("_QOffset", new Vector2(material2.GetVector("_QOffset").x, material2.GetVector("_QOffset").y) + new Vector2(Mathf.Lerp(0f, 1f, Time.deltaTime), 0f));
+				material.SetVector("_QOffset", new Vector2(material.GetVector("_QOffset").x, material.GetVector("_QOffset").y) + new Vector2(Mathf.Lerp(0f, 1f, Time.deltaTime), 0f));
 			}
 		}
 		else
@@ -88,19 +84,17 @@ public class EnvironmentBender : MonoBehaviour
 		{
 			if (environmentAlphaMaterials[0].GetVector("_QOffset").y <= 0f)
 			{
-				Material[] array3 = environmentAlphaMaterials;
-				foreach (Material material3 in array3)
+				foreach (Material material in environmentAlphaMaterials)
 				{
-					material3.SetVector("_QOffset", new Vector2(material3.GetVector("_QOffset").x, material3.GetVector("_QOffset").y) + new Vector2(0f, Mathf.Lerp(0f, 1f, Time.deltaTime)));
+					material.SetVector("_QOffset", new Vector2(material.GetVector("_QOffset").x, material.GetVector("_QOffset").y) + new Vector2(0f, Mathf.Lerp(0f, 1f, Time.deltaTime)));
 				}
 			}
 		}
 		else if (startDownHill && environmentAlphaMaterials[0].GetVector("_QOffset").y >= -10f)
 		{
-			Material[] array4 = environmentAlphaMaterials;
-			foreach (Material material4 in array4)
+			foreach (Material material in environmentAlphaMaterials)
 			{
-				material4.SetVector("_QOffset", new Vector2(material4.GetVector("_QOffset").x, material4.GetVector("_QOffset").y) - new Vector2(0f, Mathf.Lerp(0f, 1f, Time.deltaTime)));
+				material.SetVector("_QOffset", new Vector2(material.GetVector("_QOffset").x, material.GetVector("_QOffset").y) - new Vector2(0f, Mathf.Lerp(0f, 1f, Time.deltaTime)));
 			}
 		}
 	}

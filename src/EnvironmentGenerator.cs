@@ -62,15 +62,15 @@ public class EnvironmentGenerator : MonoBehaviour
 		{
 			for (int j = 0; j < EnvironmentPrefabs.Count; j++)
 			{
-				GameObject gameObject = Object.Instantiate(EnvironmentPrefabs[j]);
-				gameObject.transform.parent = base.gameObject.transform;
-				CurrentPrefabs.Add(gameObject);
-				gameObject.SetActive(value: false);
+				GameObject piece = Object.Instantiate(EnvironmentPrefabs[j]);
+				piece.transform.parent = transform;
+				CurrentPrefabs.Add(piece);
+				piece.SetActive(false);
 			}
 		}
 		// Reparented objects are appended last, so after pooling the last child is the newest
 		// clone.
-		source = base.transform.GetChild(base.transform.childCount - 1).gameObject;
+		source = transform.GetChild(transform.childCount - 1).gameObject;
 		finalgameobj = source.transform.GetChild(source.transform.childCount - 1).gameObject;
 	}
 }

@@ -26,7 +26,7 @@ public class FPS : MonoBehaviour
 			float timeSpan = Time.realtimeSinceStartup - lastTime;
 			int frameCount = Time.frameCount - lastFrameCount;
 			// For example, 30 frames in 0.5 s gives 60.
-			FramesPerSec = Mathf.RoundToInt((float)frameCount / timeSpan);
+			FramesPerSec = Mathf.RoundToInt(frameCount / timeSpan);
 			fpscounter.text = FramesPerSec + " fps";
 		}
 	}

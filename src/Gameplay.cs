@@ -64,7 +64,7 @@ public class Gameplay : MonoBehaviour
 	{
 		RajiniAnimator = GameObject.Find("Modi").GetComponent<Animator>();
 		startScreen = GameObject.Find("StartScreen");
-		startScreen.SetActive(value: true);
+		startScreen.SetActive(true);
 		currentState = RajiniStates.IDLE;
 		timeManager = GameObject.Find("TimeManager").GetComponent<TimeManager>();
 		isJump = false;
@@ -92,10 +92,10 @@ public class Gameplay : MonoBehaviour
 		if ((SwipeManager.IsSwipingDown() || Input.GetKeyDown(KeyCode.DownArrow)) && !SaveMeScript.onTrain)
 		{
 			// Range(1, 3) gives 1 or 2, and 2 becomes 3: an even choice between Slide1 and Slide3.
-			int num = Random.Range(1, 3);
-			if (num == 2)
+			int slide = Random.Range(1, 3);
+			if (slide == 2)
 			{
-				num = 3;
+				slide = 3;
 			}
 			if (!isSliding2)
 			{
@@ -106,12 +106,12 @@ public class Gameplay : MonoBehaviour
 				}
 				else
 				{
-					if (num == 1)
+					if (slide == 1)
 					{
 						RajiniAnimator.Play("ShivajiSlide1", 0, 0f);
 						SlideSound.Play();
 					}
-					if (num == 3)
+					if (slide == 3)
 					{
 						RajiniAnimator.Play("ShivajiSlide3", 0, 0f);
 						SlideSound.Play();
@@ -207,8 +207,7 @@ public class Gameplay : MonoBehaviour
 			}
 			else if (CoinDetection.isTrainSwitch && !isRunningOnTrain)
 			{
-				int num2 = Random.Range(0, 2);
-				if (num2 == 0)
+				if (Random.Range(0, 2) == 0)
 				{
 					RajiniAnimator.Play("TrainLeft", 0, 0f);
 				}
@@ -261,8 +260,8 @@ public class Gameplay : MonoBehaviour
 
 	public void ReloadWithLoadout()
 	{
-		startText.SetActive(value: false);
-		loadingText.SetActive(value: true);
+		startText.SetActive(false);
+		loadingText.SetActive(true);
 		StartCoroutine(LoadLevelRealProgress());
 	}
 
@@ -290,7 +289,7 @@ public class Gameplay : MonoBehaviour
 			progBar.fillAmount = ao.progress;
 			if (ao.progress <= 0.89f)
 			{
-				loadingText.SetActive(value: true);
+				loadingText.SetActive(true);
 			}
 			if (ao.progress == 0.9f)
 			{

@@ -24,7 +24,7 @@ public class GameplayUIManager : MonoBehaviour
 	public void StartGame()
 	{
 		startScreen = GameObject.Find("StartScreen");
-		startScreen.SetActive(value: false);
+		startScreen.SetActive(false);
 		RajiniAnimator.SetTrigger("StartRun");
 		// isStart gates input, bending and pause handling.
 		isStart = true;

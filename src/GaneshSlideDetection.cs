@@ -27,7 +27,7 @@ public class GaneshSlideDetection : MonoBehaviour
 		{
 			// While the player slides under, the parent collider is off. OnTriggerExit turns it
 			// back on.
-			base.gameObject.transform.parent.gameObject.GetComponent<Collider>().enabled = false;
+			gameObject.transform.parent.gameObject.GetComponent<Collider>().enabled = false;
 			slidingStarted = true;
 		}
 	}
@@ -42,7 +42,7 @@ public class GaneshSlideDetection : MonoBehaviour
 
 	public void DeathSlide()
 	{
-		base.gameObject.transform.parent.gameObject.GetComponent<Collider>().enabled = true;
+		gameObject.transform.parent.gameObject.GetComponent<Collider>().enabled = true;
 		Animationevent.isSliding = false;
 		slidingStarted = false;
 		// 0.02 s is 50 physics steps per second.

@@ -62,7 +62,7 @@ public class HardawareButton : MonoBehaviour
 		}
 		if (HelpBool)
 		{
-			help.SetActive(value: false);
+			help.SetActive(false);
 			HelpBool = false;
 			AboutBool = false;
 			MissionBool = false;
@@ -72,7 +72,7 @@ public class HardawareButton : MonoBehaviour
 		}
 		else if (AboutBool)
 		{
-			about.SetActive(value: false);
+			about.SetActive(false);
 			AboutBool = false;
 			HelpBool = false;
 			MissionBool = false;

@@ -8,7 +8,7 @@ public class HideGameObject : MonoBehaviour
 		// Scene 3 hides this object at start.
 		if (SceneManager.GetActiveScene().buildIndex == 3)
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 	}
 }

@@ -8,7 +8,7 @@ public class HideGameObject1 : MonoBehaviour
 		// Scene 2 hides this object at start.
 		if (SceneManager.GetActiveScene().buildIndex == 2)
 		{
-			base.gameObject.SetActive(value: false);
+			gameObject.SetActive(false);
 		}
 	}
 }

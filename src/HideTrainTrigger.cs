@@ -11,11 +11,11 @@ public class HideTrainTrigger : MonoBehaviour
 		{
 			if (ObstacleDetection.isGameOver)
 			{
-				base.GetComponent<Collider>().enabled = false;
+				GetComponent<Collider>().enabled = false;
 			}
 			if (!ObstacleDetection.isGameOver)
 			{
-				base.GetComponent<Collider>().enabled = true;
+				GetComponent<Collider>().enabled = true;
 			}
 		}
 	}

@@ -18,9 +18,8 @@ public class IntroMovie : MonoBehaviour
 
 	private void Start()
 	{
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout = -1;
-		dust.SetActive(value: true);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		dust.SetActive(true);
 		// Timeline: paper cut from 1.2 to 3.7 s, light off at 1.7 s, second cut from 3.5 to 6.0 s,
 		// sleep from 15.5 to 19.0 s.
 		Invoke("SleepStart", 15.5f);
@@ -31,43 +30,43 @@ public class IntroMovie : MonoBehaviour
 
 	private void SleepStart()
 	{
-		sleep.SetActive(value: true);
+		sleep.SetActive(true);
 		Invoke("SleepEnd", 3.5f);
 	}
 
 	private void SleepEnd()
 	{
-		sleep.SetActive(value: false);
+		sleep.SetActive(false);
 	}
 
 	private void LightEnd()
 	{
-		lightP.SetActive(value: false);
+		lightP.SetActive(false);
 	}
 
 	private void PaperCut()
 	{
-		paperCutR.SetActive(value: true);
-		paperCutL.SetActive(value: true);
+		paperCutR.SetActive(true);
+		paperCutL.SetActive(true);
 		Invoke("PaperCutEnd", 2.5f);
 	}
 
 	private void PaperCutEnd()
 	{
-		paperCutR.SetActive(value: false);
-		paperCutL.SetActive(value: false);
+		paperCutR.SetActive(false);
+		paperCutL.SetActive(false);
 	}
 
 	private void PaperCut1()
 	{
-		paperCutR1.SetActive(value: true);
-		paperCutL1.SetActive(value: true);
+		paperCutR1.SetActive(true);
+		paperCutL1.SetActive(true);
 		Invoke("PaperCutEnd1", 2.5f);
 	}
 
 	private void PaperCutEnd1()
 	{
-		paperCutR1.SetActive(value: false);
-		paperCutL1.SetActive(value: false);
+		paperCutR1.SetActive(false);
+		paperCutL1.SetActive(false);
 	}
 }

@@ -158,6 +158,11 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
