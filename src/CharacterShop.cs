@@ -61,11 +61,9 @@ public class CharacterShop : MonoBehaviour
 		}
 		else
 		{
-			// Prices are 25, 30, 35 and 40 gems for Robo1, Shivaji, Basha and Kabali; each Buy
-			// method repeats the same value.
-			GameObject.Find ("Robo1Value").GetComponent<Text> ().text = (25).ToString () + " Gems";
+			GameObject.Find ("Robo1Value").GetComponent<Text> ().text = ItemsDataConstants.Robo1GemsValue.ToString () + " Gems";
 			// A missing gem total reads as 0 here, showing "No Gems".
-			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 25) {
+			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.Robo1GemsValue) {
 				GameObject.Find ("Robo1ButtonText").GetComponent<Text> ().text = "Buy";
 			}else{
 				GameObject.Find ("Robo1ButtonText").GetComponent<Text> ().text = "No Gems";
@@ -82,8 +80,8 @@ public class CharacterShop : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find ("ShivajiValue").GetComponent<Text> ().text = (30).ToString () + " Gems";
-			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 30) {
+			GameObject.Find ("ShivajiValue").GetComponent<Text> ().text = ItemsDataConstants.ShivajiGemsValue.ToString () + " Gems";
+			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.ShivajiGemsValue) {
 				GameObject.Find ("ShivajiButtonText").GetComponent<Text> ().text = "Buy";
 			}else{
 				GameObject.Find ("ShivajiButtonText").GetComponent<Text> ().text = "No Gems";			
@@ -99,8 +97,8 @@ public class CharacterShop : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find ("BashaValue").GetComponent<Text> ().text = (35).ToString () + " Gems";
-			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 35) {
+			GameObject.Find ("BashaValue").GetComponent<Text> ().text = ItemsDataConstants.BashaGemsValue.ToString () + " Gems";
+			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.BashaGemsValue) {
 				GameObject.Find ("BashaButtonText").GetComponent<Text> ().text = "Buy";
 			}else{
 				GameObject.Find ("BashaButtonText").GetComponent<Text> ().text = "No Gems";			
@@ -116,8 +114,8 @@ public class CharacterShop : MonoBehaviour
 		}
 		else
 		{
-			GameObject.Find ("KabaliValue").GetComponent<Text> ().text = (40).ToString () + " Gems";
-			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 40) {
+			GameObject.Find ("KabaliValue").GetComponent<Text> ().text = ItemsDataConstants.KabaliGemsValue.ToString () + " Gems";
+			if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.KabaliGemsValue) {
 				GameObject.Find ("KabaliButtonText").GetComponent<Text> ().text = "Buy";
 			}else{
 				GameObject.Find ("KabaliButtonText").GetComponent<Text> ().text = "No Gems";			
@@ -129,9 +127,9 @@ public class CharacterShop : MonoBehaviour
 	public void BuyRobo1()
 	{
 		// Price is checked again on buy, as the button stays clickable without enough gems.
-		if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 25) {
+		if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.Robo1GemsValue) {
 			//gems
-			totalGems = CryptograpicEncryption.GetInt ("totalGemsScore") - 25;
+			totalGems = CryptograpicEncryption.GetInt ("totalGemsScore") - ItemsDataConstants.Robo1GemsValue;
 			//character
 			CryptograpicEncryption.SetInt ("Robo1", 1);
 			CryptograpicEncryption.SetInt ("totalGemsScore", totalGems);
@@ -159,12 +157,12 @@ public class CharacterShop : MonoBehaviour
 
 	public void BuyShivaji()
 	{
-		if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 30) {
+		if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.ShivajiGemsValue) {
 			// Shivaji, Basha and Kabali also need "Village" owned; without it a message shows and
 			// no gems are spent.
 			if(CryptograpicEncryption.HasKey("Village"))
 			{
-				totalGems = CryptograpicEncryption.GetInt ("totalGemsScore") - 30;
+				totalGems = CryptograpicEncryption.GetInt ("totalGemsScore") - ItemsDataConstants.ShivajiGemsValue;
 				CryptograpicEncryption.SetInt ("Shivaji", 1);
 				CryptograpicEncryption.SetInt ("totalGemsScore", totalGems);
 				//Save Character and level
@@ -186,10 +184,10 @@ public class CharacterShop : MonoBehaviour
 
 	public void BuyBasha()
 	{
-		if (CryptograpicEncryption.GetInt ("totalGemsScore") >= 35) {
+		if (CryptograpicEncryption.GetInt ("totalGemsScore") >= ItemsDataConstants.BashaGemsValue) {
 			if(CryptograpicEncryption.HasKey("Village"))
 			{
-				totalGems = CryptograpicEncryption.GetInt ("totalGemsScore") - 35;
+				totalGems = CryptograpicEncryption.GetInt ("totalGemsScore") - ItemsDataConstants.BashaGemsValue;
 				CryptograpicEncryption.SetInt ("Basha", 1);
 				CryptograpicEncryption.SetInt ("totalGemsScore", totalGems);
 				//Save Character and level
@@ -211,11 +209,11 @@ public class CharacterShop : MonoBehaviour
 
 	public void BuyKabali()
 	{
-		if (CryptograpicEncryption.GetInt("totalGemsScore") >= 40) 
+		if (CryptograpicEncryption.GetInt("totalGemsScore") >= ItemsDataConstants.KabaliGemsValue) 
 		{
 			if(CryptograpicEncryption.HasKey("Village"))
 			{
-				totalGems = CryptograpicEncryption.GetInt("totalGemsScore") - 40; 
+				totalGems = CryptograpicEncryption.GetInt("totalGemsScore") - ItemsDataConstants.KabaliGemsValue; 
 				CryptograpicEncryption.SetInt ("Kabali",1);
 				CryptograpicEncryption.SetInt ("totalGemsScore",totalGems);
 				//Save Character and level

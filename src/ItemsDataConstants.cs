@@ -46,7 +46,7 @@ public class ItemsDataConstants : MonoBehaviour
 
 	public const int lootCoin100 = 100;
 
-	public const int lootcoin150 = 150;
+	public const int lootCoin150 = 150;
 
 	public const int lootCoin200 = 200;
 

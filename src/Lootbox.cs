@@ -47,34 +47,34 @@ public class Lootbox : MonoBehaviour {
             // Each bonus tier covers three values (about 3% each), e.g. 51..53 gives 250. Every
             // other value from 1..88, 76 of them, falls to the 50-coin default.
             if (lootRange >= 51 && lootRange <= 53) {
-                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = 250.ToString() + "x";
+                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootCoin250.ToString() + "x";
                 // Read-add-write on the stored total; the label text and the amount added must
                 // stay equal in every tier.
-                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + 250;
+                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + ItemsDataConstants.lootCoin250;
                 CryptograpicEncryption.SetInt("totalCoinScore", lootCoins);
             }
             else if (lootRange >= 61 && lootRange <= 63)
             {
-                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = 200.ToString() + "x";
-                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + 200;
+                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootCoin200.ToString() + "x";
+                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + ItemsDataConstants.lootCoin200;
                 CryptograpicEncryption.SetInt("totalCoinScore", lootCoins);
             }
             else if (lootRange >= 71 && lootRange <= 73)
             {
-                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = 150.ToString() + "x";
-                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + 150;
+                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootCoin150.ToString() + "x";
+                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + ItemsDataConstants.lootCoin150;
                 CryptograpicEncryption.SetInt("totalCoinScore", lootCoins);
             }
             else if (lootRange >= 81 && lootRange <= 83)
             {
-                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = 100.ToString() + "x";
-                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + 100;
+                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootCoin100.ToString() + "x";
+                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + ItemsDataConstants.lootCoin100;
                 CryptograpicEncryption.SetInt("totalCoinScore", lootCoins);
             }
             else
             {
-                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = 50.ToString() + "x";
-                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + 50;
+                CoinsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootCoin50.ToString() + "x";
+                lootCoins = CryptograpicEncryption.GetInt("totalCoinScore") + ItemsDataConstants.lootCoin50;
                 CryptograpicEncryption.SetInt("totalCoinScore", lootCoins);
             }
         }
@@ -87,32 +87,32 @@ public class Lootbox : MonoBehaviour {
             // 89..95 (seven values) give 1.
             if (lootRange == 99)
             {
-                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = 7.ToString() + "x";
-                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + 7;
+                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootGems7.ToString() + "x";
+                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + ItemsDataConstants.lootGems7;
                 CryptograpicEncryption.SetInt("totalGemsScore", lootGems);
             }
             else if (lootRange == 98)
             {
-                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = 5.ToString() + "x";
-                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + 5;
+                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootGems5.ToString() + "x";
+                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + ItemsDataConstants.lootGems5;
                 CryptograpicEncryption.SetInt("totalGemsScore", lootGems);
             }
             else if(lootRange == 97)
             {
-                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = 3.ToString() + "x";
-                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + 3;
+                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootGems3.ToString() + "x";
+                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + ItemsDataConstants.lootGems3;
                 CryptograpicEncryption.SetInt("totalGemsScore", lootGems);
             }
             else if (lootRange == 96)
             {
-                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = 2.ToString() + "x";
-                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + 2;
+                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootGems2.ToString() + "x";
+                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + ItemsDataConstants.lootGems2;
                 CryptograpicEncryption.SetInt("totalGemsScore", lootGems);
             }
             else
             {
-                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = 1.ToString() + "x";
-                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + 1;
+                GemsLoot.transform.GetChild(0).GetComponent<Text>().text = ItemsDataConstants.lootGems1.ToString() + "x";
+                lootGems = CryptograpicEncryption.GetInt("totalGemsScore") + ItemsDataConstants.lootGems1;
                 CryptograpicEncryption.SetInt("totalGemsScore", lootGems);
             }
         }
