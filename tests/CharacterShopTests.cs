@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J4 character shop and J5 level shop.</summary>
+/// <summary>Character shop and level shop.</summary>
 public class CharacterShopTests : GameTest
 {
     [Fact]

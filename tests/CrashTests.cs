@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J21 crash and game over, J22 revive, J23 pause.</summary>
+/// <summary>Crash and game over, revive, pause.</summary>
 public class CrashTests : RunTest
 {
     static Vector3 Scale(string name) => GameObject.Find(name).transform.localScale;

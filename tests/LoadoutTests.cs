@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J6 loadout, J7 mission progress, J8 mission list, J9 lootbox.</summary>
+/// <summary>Loadout, mission progress, mission list, lootbox.</summary>
 public class LoadoutTests : GameTest
 {
     static bool StartEnabled => Get<Button>("StartButton").interactable;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J3 settings and sound, J10 back button, J11 share, J12 intro movie, J13 music, J14 FPS, J15 billboards.</summary>
+/// <summary>Settings and sound, back button, share, intro movie, music, FPS, billboards.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J24 pickups and power-ups.</summary>
+/// <summary>Pickups and power-ups.</summary>
 public class PickupTests : RunTest
 {
     static GameObject PowerUp(string tag)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J16 start, J17 controls, J18 movement, J19 animation states and events, J20 camera.</summary>
+/// <summary>Start, controls, movement, animation states and events, camera.</summary>
 public class RunTests : RunTest
 {
     static Gameplay Gameplay => Get<Gameplay>("GameplayManager");

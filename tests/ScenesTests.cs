@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1 loading screen and J2 scene buttons.</summary>
+/// <summary>Loading screen and scene buttons.</summary>
 public class ScenesTests : GameTest
 {
     static int Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J25 obstacles in motion, J26 track pieces and pools, J27 dressing, J28 look, J29 armature display.</summary>
+/// <summary>Obstacles in motion, track pieces and pools, dressing, look, armature display.</summary>
 public class TrackTests : RunTest
 {
     static Collider Activator => Get<Collider>("Activator");
