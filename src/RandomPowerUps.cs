@@ -8,21 +8,21 @@ public class RandomPowerUps : MonoBehaviour
 	public GameObject[] PowerUps;
 	int rand,rand2;
 
-	bool StartOnce1 = true; 
+	bool StartOnce = true; 
 
 	void OnEnable()
 	{
 		
 		// Placement runs only on the first enable; later enables keep the earlier power-up and
 		// position.
-		if(StartOnce1)
+		if(StartOnce)
 		{
 			
 			rand = (Rand.GetRandomInt(0,PowerUps.Length));
 			PowerUps [rand].SetActive (true);
 			rand2 = UnityEngine.Random.Range (0, positionArray.Length);
 			gameObject.transform.localPosition = positionArray [rand2];
-			StartOnce1 = false;
+			StartOnce = false;
 		}
 
 	}
