@@ -9,7 +9,7 @@ public class MagnetizedCoin : MonoBehaviour
     /// </summary>
     public static bool isMagnetizedCoin = false;
     public float MagnetizedTimer;
-    float MaxMagnetizedTime = 10f;
+    float MaxMagnetizedTime = ItemsDataConstants.Level1TimeAllPower;
     GameObject RajiniPlayer;
     GameObject[] currentCoins;
     public GameObject meter;
@@ -34,7 +34,7 @@ public class MagnetizedCoin : MonoBehaviour
             currentCoins = GameObject.FindGameObjectsWithTag("coin");
             if (isMagnetizedCoin == true)
             {
-                // Timer runs to MaxMagnetizedTime (10 s) while the meter drains 1/10 per second,
+                // Timer runs to MaxMagnetizedTime while the meter drains 1/MaxMagnetizedTime per second,
                 // so both end together; at the end, the meter is refilled to 1 for the next
                 // pickup.
                 MagnetizedTimer += 1f * Time.deltaTime;
