@@ -21,7 +21,7 @@ public class LoopBGM : MonoBehaviour
 
         AS = GetComponent<AudioSource>();
 
-        StartCoroutine(playEngineSound());
+        StartCoroutine(playBGM());
 
         // First voice clip after 20 seconds, then every 20 seconds, e.g. at 20, 40, 60.
         InvokeRepeating("ModiRepeat", 20.0f, 20f);
@@ -31,7 +31,7 @@ public class LoopBGM : MonoBehaviour
     }
 
 
-    IEnumerator playEngineSound()
+    IEnumerator playBGM()
     {
         // Created inside the coroutine before its first yield, so it exists before the first
         // ModiRepeat call.
